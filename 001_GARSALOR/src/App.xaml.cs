@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace GARSALOR
+{
+    public partial class App : Application
+    {
+    }
+}
