@@ -56,8 +56,8 @@ namespace GARSALOR.Charts
         }
         /// <summary>
         /// Index 0 of each canvas is kept. In textCanvas that child is chartCanvas from the XAML,
-        /// so removing it would detach the chart area. In chartCanvas it is whatever was added
-        /// first. RemoveRange throws if a canvas has no children, because the count would be -1.
+        /// so removing it would detach the chart area. In chartCanvas it is the gridline path from
+        /// the XAML, which the chart style reuses, so neither canvas is ever empty here.
         /// </summary>
         public void ClearChart()
         {
