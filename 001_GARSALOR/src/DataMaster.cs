@@ -11,6 +11,7 @@ using GARSALOR.Charts;
 using GARSALOR.Torus;
 using GARSALOR.Pipelay;
 using GARSALOR.Surface;
+using NativeModel;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
