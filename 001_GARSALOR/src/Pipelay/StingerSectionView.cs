@@ -201,7 +201,7 @@ namespace GARSALOR.Pipelay
             t.CenterY = 0;
             t.CenterZ = 0;
             transformgroup.Children.Add(t);
-            transformgroup.Children.Add(new TranslateTransform3D(StingerSectionModel.towerorigin));
+            transformgroup.Children.Add(new TranslateTransform3D((Vector3D)StingerSectionModel.towerorigin));
 
             stingersectionvisual.Transform = transformgroup;
             return stingersectionvisual;

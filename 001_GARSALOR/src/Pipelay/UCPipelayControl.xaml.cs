@@ -359,7 +359,7 @@ namespace GARSALOR.Pipelay
             {
                 Width = (double)(zmax - zmin),
                 Length = (double)(xmax - xmin),
-                Origin = ucpm.SceneBox.SceneOrigin,
+                Origin = (Point3D)ucpm.SceneBox.SceneOrigin,
                 Normal = seabednormal,
                 Material = MaterialHelper.CreateMaterial(Colors.DarkSlateGray, 0.5)
             };
@@ -523,9 +523,9 @@ namespace GARSALOR.Pipelay
             Point3D p000xyz = new Point3D(0.0,waterdep + 50.0, 0.0);
             // Arrow length is one and a half major divisions along each global axis vector. With
             // majordiv 200 that is 300 units.
-            Point3D p1x = p000xyz + (1.5 * majordiv) * ucpm.GlobxV;
-            Point3D p1y = p000xyz + (1.5 * majordiv) * ucpm.GlobyV;
-            Point3D p1z = p000xyz + (1.5 * majordiv) * ucpm.GlobzV;
+            Point3D p1x = p000xyz + (1.5 * majordiv) * (Vector3D)ucpm.GlobxV;
+            Point3D p1y = p000xyz + (1.5 * majordiv) * (Vector3D)ucpm.GlobyV;
+            Point3D p1z = p000xyz + (1.5 * majordiv) * (Vector3D)ucpm.GlobzV;
             
 
             ArrowVisual3D arrowx = new ArrowVisual3D

@@ -8,7 +8,7 @@ namespace GARSALOR.Pipelay
     /// <summary>
     /// Barge class containing 3D transforms and geometric measurements
     /// </summary>
-    public class BargeModel : INotifyPropertyChanged
+    public partial class BargeModel : INotifyPropertyChanged
     {
         /// <summary>
         /// Height, Width and Length have no range checks, so zero or negative values are stored as
