@@ -89,17 +89,21 @@ namespace HelixToolkit.Wpf
         /// <summary>
         /// A tube with a diameter per path point (or one for all) and a texture U per point (or the
         /// position along the path). The cross sections keep one orientation along the path, so
-        /// the tube does not twist.
+        /// the tube does not twist. A path of coinciding points adds nothing.
         /// </summary>
         internal void AddTube(IList<Point3D> path, IList<double> diameters, double diameter, IList<double> values, int thetaDiv, bool isTubeClosed, bool frontCap, bool backCap)
         {
             int n = path.Count;
-            if (n < 2 || thetaDiv < 3)
+            Vector3D forward = new Vector3D();
+            for (int k = 0; k + 1 < n && forward.LengthSquared == 0; k++)
+            {
+                forward = path[k + 1] - path[k];
+            }
+            if (forward.LengthSquared == 0 || thetaDiv < 3)
             {
                 return;
             }
             int index0 = positions.Count;
-            Vector3D forward = path[1] - path[0];
             Vector3D up = FindPerpendicular(forward);
             for (int i = 0; i < n; i++)
             {

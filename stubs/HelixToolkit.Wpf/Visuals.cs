@@ -148,6 +148,10 @@ namespace HelixToolkit.Wpf
         protected override void Tessellate(MeshBuilder builder)
         {
             Vector3D direction = point2 - point1;
+            if (direction.LengthSquared == 0)
+            {
+                return;
+            }
             double headLength = Math.Min(3 * diameter, direction.Length);
             direction.Normalize();
             Point3D neck = point2 - headLength * direction;
