@@ -438,11 +438,13 @@ namespace GARSALOR
         loadstaticmoment();
         loadstaticrollerforce();
         loadstaticpipeoverbandmoment();
-        loadbargecombo();
         // getscenebox needs Path, SeabedPath, BargeModel.Length and the cloud points. prepareroute
         // reads the SceneBox it creates, so the order matters.
         getscenebox();
         prepareroute();
+        // The combo hands the models to the 3D views, which draw the scene box and the route, so
+        // it comes after them.
+        loadbargecombo();
         // This flag enables dynamic loading and the 3D model command, and switches node
         // displacements to the static reference.
         staticrunloaded = true;
@@ -1786,7 +1788,7 @@ namespace GARSALOR
       foreach (int noderecord in DynamicNodeSeriesMaster.TimeSeriesNodeArray)
       {
         DataSeries nodepoints = new DataSeries();
-        int indexpath = DynamicNodeSeriesMaster.TimeSeriesInputArray.IndexOf(noderecord)-1;
+        int indexpath = DynamicNodeSeriesMaster.TimeSeriesInputArray.IndexOf(noderecord);
 
         nodepoints.Symbols.BorderColor = Brushes.Blue;
         // Markers cycle through all symbol types. Line patterns skip the first enum value: with
@@ -2109,7 +2111,7 @@ namespace GARSALOR
         double y = forcearray[ix];
         rollerseries.LineSeries.Points.Add(new Point(x, y));
       }
-      StaticRollerForcesBarMaster.MyBarChartSeries.Add(rollerseries);
+      StaticRollerForcesBarMaster.MyBarChartSeries = new List<DataSeries> { rollerseries };
       StaticRollerForcesBarMaster.MyBarChartStyle.BackupDataList.Add(rollerseries);
     }//end of loadstaticrollerforce
     /// <summary>

@@ -120,6 +120,9 @@ namespace GARSALOR.GridSupport
              // This is copied one way, from the grid to the property.
              int item = dg.SelectedIndex;
             UCSelectedIndex = item;
+            // A cleared selection is not passed on: a bound record must never become null.
+            if (dg.SelectedItem != null)
+                UCSelectedItem = dg.SelectedItem;
         }
         }
 }
