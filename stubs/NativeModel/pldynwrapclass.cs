@@ -87,6 +87,7 @@ namespace NativeModel
         }
 
         private static List<Dictionary<string, string>> records;
+        private static List<w3Dcoordinate> cloud;
         // The records that the last count call of each kind selected, for its record calls.
         private readonly Dictionary<string, List<Dictionary<string, string>>> selected = new Dictionary<string, List<Dictionary<string, string>>>();
         private int stingermodel;
@@ -95,6 +96,7 @@ namespace NativeModel
         public pldynwrapclass()
         {
             records = records ?? Load();
+            cloud = cloud ?? Kind("w3Dcoordinate").Select(r => { w3Dcoordinate c = new w3Dcoordinate(); Copy(r, c); return c; }).ToList();
         }
 
         private static List<Dictionary<string, string>> Load()
@@ -288,7 +290,6 @@ namespace NativeModel
         /// </summary>
         private static double SeabedHeight(double x, double z)
         {
-            List<w3Dcoordinate> cloud = Kind("w3Dcoordinate").Select(r => { w3Dcoordinate c = new w3Dcoordinate(); Copy(r, c); return c; }).ToList();
             if (Number(Route, "CLOUD_POINT_COUNT") > 0)
             {
                 foreach (Dictionary<string, string> triangle in Kind("w3Dindex"))
