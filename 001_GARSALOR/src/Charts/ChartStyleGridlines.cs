@@ -46,20 +46,23 @@ namespace GARSALOR.Charts
         public List<DataSeries> BackupDataList { get; set; } = new List<DataSeries>();
 
         /// <summary>
-        /// Lays out the chart. Returns false, drawing nothing, without both canvases, for an empty
-        /// or reversed range, a tick that is not positive, or a text canvas too small for a plot
-        /// area.
+        /// Lays out the chart. Returns false, drawing nothing and emptying the gridlines kept on
+        /// ChartCanvas, without both canvases, for an empty or reversed range, a tick that is not
+        /// positive, or a text canvas too small for a plot area.
         /// </summary>
         public bool AddChartStyle()
         {
-            if (TextCanvas == null || ChartCanvas == null || !(Xmax > Xmin) || !(Ymax > Ymin) || !(XTick > 0) || !(YTick > 0))
+            // The gridlines are the first child of ChartCanvas, which ClearChart keeps: it is
+            // reused when it is there.
+            Path gridlines = ChartCanvas != null && ChartCanvas.Children.Count > 0 ? ChartCanvas.Children[0] as Path : null;
+            double width = TextCanvas == null ? 0 : TextCanvas.Width - LeftMargin - RightMargin;
+            double height = TextCanvas == null ? 0 : TextCanvas.Height - TopMargin - BottomMargin;
+            if (ChartCanvas == null || !(Xmax > Xmin) || !(Ymax > Ymin) || !(XTick > 0) || !(YTick > 0) || !(width > 0) || !(height > 0))
             {
-                return false;
-            }
-            double width = TextCanvas.Width - LeftMargin - RightMargin;
-            double height = TextCanvas.Height - TopMargin - BottomMargin;
-            if (!(width > 0) || !(height > 0))
-            {
+                if (gridlines != null)
+                {
+                    gridlines.Data = null;
+                }
                 return false;
             }
             ChartCanvas.Width = width;
@@ -67,9 +70,6 @@ namespace GARSALOR.Charts
             Canvas.SetLeft(ChartCanvas, LeftMargin);
             Canvas.SetTop(ChartCanvas, TopMargin);
 
-            // The gridlines are the first child of ChartCanvas, which ClearChart keeps: it is
-            // reused when it is there.
-            Path gridlines = ChartCanvas.Children.Count > 0 ? ChartCanvas.Children[0] as Path : null;
             if (gridlines == null)
             {
                 gridlines = new Path();
@@ -80,17 +80,19 @@ namespace GARSALOR.Charts
             gridlines.StrokeDashArray = LinePattern((int)GridlinePattern);
             GeometryGroup lines = new GeometryGroup();
             lines.Children.Add(new RectangleGeometry(new Rect(0, 0, width, height)));
-            for (double x = Xmin; x <= Xmax + 1e-9 * (Xmax - Xmin); x += XTick)
+            // Each tick is computed from the minimum and its index, so no rounding error builds up,
+            // and printed without an exponent.
+            for (int i = 0; Xmin + i * XTick <= Xmax + 1e-9 * (Xmax - Xmin); i++)
             {
-                Point point = NormalizePoint(new Point(x, Ymin));
+                Point point = NormalizePoint(new Point(Xmin + i * XTick, Ymin));
                 lines.Children.Add(new LineGeometry(new Point(point.X, 0), new Point(point.X, height)));
-                AddText(x.ToString("G4"), LeftMargin + point.X, TopMargin + height + 4, 0.5, 0);
+                AddText((Xmin + i * XTick).ToString("0.####"), LeftMargin + point.X, TopMargin + height + 4, 0.5, 0);
             }
-            for (double y = Ymin; y <= Ymax + 1e-9 * (Ymax - Ymin); y += YTick)
+            for (int i = 0; Ymin + i * YTick <= Ymax + 1e-9 * (Ymax - Ymin); i++)
             {
-                Point point = NormalizePoint(new Point(Xmin, y));
+                Point point = NormalizePoint(new Point(Xmin, Ymin + i * YTick));
                 lines.Children.Add(new LineGeometry(new Point(0, point.Y), new Point(width, point.Y)));
-                AddText(y.ToString("G4"), LeftMargin - 4, TopMargin + point.Y, 1, 0.5);
+                AddText((Ymin + i * YTick).ToString("0.####"), LeftMargin - 4, TopMargin + point.Y, 1, 0.5);
             }
             gridlines.Data = lines;
             AddText(XLabel, LeftMargin + 0.5 * width, TextCanvas.Height - 4, 0.5, 1);

@@ -15,11 +15,12 @@ namespace GARSALOR.Charts
         /// <summary>
         /// Draws a bar of cs.BarWidth for each point of each series, from the X axis (or Ymin when
         /// the axis is below the chart) to the point, filled with cs.BarBrush and outlined in the
-        /// series' line colour. Without series of its own it draws those kept with the style.
+        /// series' line colour. It draws the series kept with the style when it holds any (the
+        /// data of the last load), else its own.
         /// </summary>
         public void AddBars(ChartStyleGridlines cs)
         {
-            foreach (DataSeries ds in DataList.Count > 0 ? DataList : cs.BackupDataList)
+            foreach (DataSeries ds in cs.BackupDataList.Count > 0 ? cs.BackupDataList : DataList)
             {
                 foreach (Point pt in ds.LineSeries.Points)
                 {

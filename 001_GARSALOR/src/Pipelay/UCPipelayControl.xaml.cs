@@ -233,6 +233,8 @@ namespace GARSALOR.Pipelay
             // The sorter reorders its children by depth so semi-transparent parts blend correctly.
             // This value sets how often it re-sorts.
             helixsorter.SortingFrequency = 5;
+            // The sorter keeps its children, so the visuals of an earlier build go first.
+            helixsorter.Children.Clear();
 
             BargeView bargeview = new BargeView();
             BargeVisual = bargeview.updatebargevisual(ucbm);
@@ -764,6 +766,8 @@ namespace GARSALOR.Pipelay
                 return;
             }
             updatelegend();
+            // The pipe is rebuilt so that its colours follow the legend.
+            OnPipeDiaScaleChanged(this, new DependencyPropertyChangedEventArgs());
         }
         private void Axial_Checked(object sender, RoutedEventArgs e)
         {
@@ -777,6 +781,7 @@ namespace GARSALOR.Pipelay
                 return;
             }
             updatelegend();
+            OnPipeDiaScaleChanged(this, new DependencyPropertyChangedEventArgs());
         }
         private void Zoom_Button_Click(object sender, RoutedEventArgs e)
         {
