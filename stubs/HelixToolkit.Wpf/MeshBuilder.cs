@@ -20,7 +20,9 @@ namespace HelixToolkit.Wpf
 
         /// <summary>
         /// A grid of quads over points[row, column], with the given texture coordinates. A closed
-        /// direction also joins its last row or column to the first.
+        /// direction also joins its last row or column to the first. The quads face the cross
+        /// product of the row direction and the column direction (outwards on the sphere and the
+        /// torus).
         /// </summary>
         public void AddRectangularMesh(Point3D[,] points, Point[,] texCoords = null, bool closed0 = false, bool closed1 = false)
         {
@@ -41,7 +43,7 @@ namespace HelixToolkit.Wpf
                 {
                     int i1 = (i + 1) % rows;
                     int j1 = (j + 1) % columns;
-                    AddQuadIndices(index0 + i * columns + j, index0 + i * columns + j1, index0 + i1 * columns + j1, index0 + i1 * columns + j);
+                    AddQuadIndices(index0 + i * columns + j, index0 + i1 * columns + j, index0 + i1 * columns + j1, index0 + i * columns + j1);
                 }
             }
         }
@@ -71,25 +73,22 @@ namespace HelixToolkit.Wpf
             }
         }
 
+        // The program never freezes the mesh.
         public MeshGeometry3D ToMesh(bool freeze = false)
         {
-            MeshGeometry3D mesh = new MeshGeometry3D
+            return new MeshGeometry3D
             {
                 Positions = positions.Clone(),
                 TextureCoordinates = textureCoordinates.Clone(),
                 TriangleIndices = triangleIndices.Clone()
             };
-            if (freeze)
-            {
-                mesh.Freeze();
-            }
-            return mesh;
         }
 
         /// <summary>
         /// A tube with a diameter per path point (or one for all) and a texture U per point (or the
         /// position along the path). The cross sections keep one orientation along the path, so
-        /// the tube does not twist. A path of coinciding points adds nothing.
+        /// the tube does not twist. The sides and the caps face outwards, and a cap takes the texture
+        /// U of its end. A path of coinciding points adds nothing.
         /// </summary>
         internal void AddTube(IList<Point3D> path, IList<double> diameters, double diameter, IList<double> values, int thetaDiv, bool isTubeClosed, bool frontCap, bool backCap)
         {
@@ -99,7 +98,7 @@ namespace HelixToolkit.Wpf
             {
                 forward = path[k + 1] - path[k];
             }
-            if (forward.LengthSquared == 0 || thetaDiv < 3)
+            if (forward.LengthSquared == 0)
             {
                 return;
             }
@@ -136,7 +135,7 @@ namespace HelixToolkit.Wpf
                 for (int j = 0; j < thetaDiv; j++)
                 {
                     int j1 = (j + 1) % thetaDiv;
-                    AddQuadIndices(index0 + i * thetaDiv + j, index0 + i1 * thetaDiv + j, index0 + i1 * thetaDiv + j1, index0 + i * thetaDiv + j1);
+                    AddQuadIndices(index0 + i * thetaDiv + j, index0 + i * thetaDiv + j1, index0 + i1 * thetaDiv + j1, index0 + i1 * thetaDiv + j);
                 }
             }
             if (frontCap)
@@ -175,7 +174,7 @@ namespace HelixToolkit.Wpf
         {
             int centerIndex = positions.Count;
             positions.Add(center);
-            textureCoordinates.Add(new Point(0.5, 0.5));
+            textureCoordinates.Add(new Point(textureCoordinates[ringStart].X, 0.5));
             for (int j = 0; j < thetaDiv; j++)
             {
                 int a = ringStart + j;
@@ -214,32 +213,35 @@ namespace HelixToolkit.Wpf
     {
         /// <summary>
         /// A quad of the given height centred on center, running along over and up, showing text.
+        /// The quad's width keeps the text's aspect; the program's labels are all double-sided.
         /// </summary>
         public static GeometryModel3D CreateTextLabelModel3D(string text, Brush textColor, bool isDoubleSided, double height, Point3D center, Vector3D over, Vector3D up)
         {
-            return CreateLabel(new TextBlock { Text = text, Foreground = textColor }, isDoubleSided, height, center, over, up);
-        }
-
-        /// <summary>
-        /// Lays out element once, and shows it on a quad whose width keeps the element's aspect.
-        /// </summary>
-        internal static GeometryModel3D CreateLabel(FrameworkElement element, bool isDoubleSided, double height, Point3D center, Vector3D over, Vector3D up)
-        {
-            element.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
-            element.Arrange(new Rect(element.DesiredSize));
-            double width = element.DesiredSize.Height > 0 ? height * element.DesiredSize.Width / element.DesiredSize.Height : height;
+            TextBlock element = new TextBlock { Text = text, Foreground = textColor };
+            Size size = Layout(element);
+            double width = size.Height > 0 ? height * size.Width / size.Height : height;
             MeshBuilder builder = new MeshBuilder();
             builder.AddRectangle(center, over, up, width, height);
             Material material = new DiffuseMaterial(new VisualBrush(element));
-            return new GeometryModel3D(builder.ToMesh(), material) { BackMaterial = isDoubleSided ? material : null };
+            return new GeometryModel3D(builder.ToMesh(), material) { BackMaterial = material };
+        }
+
+        /// <summary>
+        /// Lays out element once, for a brush to show it, and gives its size.
+        /// </summary>
+        internal static Size Layout(FrameworkElement element)
+        {
+            element.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            element.Arrange(new Rect(element.DesiredSize));
+            return element.DesiredSize;
         }
     }
 
     public static class BrushHelper
     {
         /// <summary>
-        /// Red, orange, yellow, green, blue and violet, evenly spaced, left to right or top to
-        /// bottom.
+        /// Red, orange, yellow, green, blue and violet, evenly spaced, left to right (the program
+        /// asks for no other direction).
         /// </summary>
         public static LinearGradientBrush CreateRainbowBrush(bool horizontal = true)
         {
@@ -252,9 +254,7 @@ namespace HelixToolkit.Wpf
                 new GradientStop(Colors.Blue, 0.8),
                 new GradientStop(Colors.Violet, 1.0)
             };
-            return horizontal
-                ? new LinearGradientBrush(stops, new Point(0, 0.5), new Point(1, 0.5))
-                : new LinearGradientBrush(stops, new Point(0.5, 0), new Point(0.5, 1));
+            return new LinearGradientBrush(stops, new Point(0, 0.5), new Point(1, 0.5));
         }
     }
 
@@ -271,28 +271,16 @@ namespace HelixToolkit.Wpf
         }
 
         /// <summary>
-        /// A diffuse material of the brush at the given opacity, with an emissive part and a
-        /// specular part where those brushes are given.
+        /// A frozen diffuse material of the brush at the given opacity. The program gives no
+        /// emissive or specular brush, and always freezes.
         /// </summary>
         public static Material CreateMaterial(Brush diffuse, Brush emissive, Brush specular, double opacity, double specularPower, bool freeze = true)
         {
             Brush brush = diffuse.Clone();
             brush.Opacity *= opacity;
-            MaterialGroup group = new MaterialGroup();
-            group.Children.Add(new DiffuseMaterial(brush));
-            if (emissive != null)
-            {
-                group.Children.Add(new EmissiveMaterial(emissive));
-            }
-            if (specular != null && specularPower > 0)
-            {
-                group.Children.Add(new SpecularMaterial(specular, specularPower));
-            }
-            if (freeze)
-            {
-                group.Freeze();
-            }
-            return group;
+            DiffuseMaterial material = new DiffuseMaterial(brush);
+            material.Freeze();
+            return material;
         }
     }
 

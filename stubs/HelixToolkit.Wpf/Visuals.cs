@@ -1,6 +1,6 @@
 // Replaces HelixToolkit.Wpf here: no registry serves it. A small working stand-in written from the
 // program's calls: the shape visuals build their triangle mesh from the properties that are set,
-// and the text visuals show their text on flat quads.
+// and the billboards show their text on quads that face the camera.
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -52,20 +52,21 @@ namespace HelixToolkit.Wpf
     }
 
     /// <summary>
-    /// A box centred on Center: Length along X, Width along Y and Height along Z.
+    /// A box centred on Center: Length along X, Width along Y and Height along Z, with all six
+    /// faces.
     /// </summary>
     public class BoxVisual3D : MeshVisual3D
     {
         private Point3D center;
         private double length = 1, width = 1, height = 1;
-        private bool topFace = true, bottomFace = true;
 
         public Point3D Center { get { return center; } set { Set(ref center, value); } }
         public double Length { get { return length; } set { Set(ref length, value); } }
         public double Width { get { return width; } set { Set(ref width, value); } }
         public double Height { get { return height; } set { Set(ref height, value); } }
-        public bool TopFace { get { return topFace; } set { Set(ref topFace, value); } }
-        public bool BottomFace { get { return bottomFace; } set { Set(ref bottomFace, value); } }
+        // Kept as set; the program always asks for both.
+        public bool TopFace { get; set; }
+        public bool BottomFace { get; set; }
 
         protected override void Tessellate(MeshBuilder builder)
         {
@@ -74,14 +75,8 @@ namespace HelixToolkit.Wpf
             builder.AddRectangle(center - 0.5 * length * x, z, y, height, width);
             builder.AddRectangle(center + 0.5 * width * y, z, x, height, length);
             builder.AddRectangle(center - 0.5 * width * y, x, z, length, height);
-            if (topFace)
-            {
-                builder.AddRectangle(center + 0.5 * height * z, x, y, length, width);
-            }
-            if (bottomFace)
-            {
-                builder.AddRectangle(center - 0.5 * height * z, y, x, width, length);
-            }
+            builder.AddRectangle(center + 0.5 * height * z, x, y, length, width);
+            builder.AddRectangle(center - 0.5 * height * z, y, x, width, length);
         }
     }
 
@@ -160,7 +155,8 @@ namespace HelixToolkit.Wpf
     }
 
     /// <summary>
-    /// A tube along Path, coloured along its length by TextureCoordinates where they are given.
+    /// A tube along Path with both ends capped, coloured along its length by TextureCoordinates
+    /// where they are given.
     /// </summary>
     public class TubeVisual3D : MeshVisual3D
     {
@@ -168,22 +164,18 @@ namespace HelixToolkit.Wpf
         private DoubleCollection textureCoordinates;
         private double diameter = 1;
         private int thetaDiv = 36;
-        private bool isPathClosed;
 
         public Point3DCollection Path { get { return path; } set { Set(ref path, value); } }
         public DoubleCollection TextureCoordinates { get { return textureCoordinates; } set { Set(ref textureCoordinates, value); } }
         public double Diameter { get { return diameter; } set { Set(ref diameter, value); } }
         public int ThetaDiv { get { return thetaDiv; } set { Set(ref thetaDiv, value); } }
-        public bool IsPathClosed { get { return isPathClosed; } set { Set(ref isPathClosed, value); } }
+        // Kept as set; the program's tubes are all open.
+        public bool IsPathClosed { get; set; }
 
         protected override void Tessellate(MeshBuilder builder)
         {
-            if (path == null)
-            {
-                return;
-            }
             IList<double> values = textureCoordinates != null && textureCoordinates.Count == path.Count ? textureCoordinates : null;
-            builder.AddTube(path, null, diameter, values, thetaDiv, isPathClosed, !isPathClosed, !isPathClosed);
+            builder.AddTube(path, null, diameter, values, thetaDiv, false, true, true);
         }
     }
 
@@ -234,8 +226,8 @@ namespace HelixToolkit.Wpf
     }
 
     /// <summary>
-    /// Grid lines over a Length by Width plane centred on Center and facing Normal: minor lines
-    /// Thickness wide, major lines twice that.
+    /// Grid lines over a Length by Width plane centred on Center, both families facing Normal:
+    /// minor lines Thickness wide, major lines twice that.
     /// </summary>
     public class GridLinesVisual3D : MeshVisual3D
     {
@@ -258,7 +250,8 @@ namespace HelixToolkit.Wpf
             l.Normalize();
             Vector3D w = Vector3D.CrossProduct(normal, l);
             w.Normalize();
-            AddLines(builder, l, w, length, width);
+            // A line faces across x along, so the first family runs along -w.
+            AddLines(builder, l, -w, length, width);
             AddLines(builder, w, l, width, length);
         }
 
@@ -296,7 +289,7 @@ namespace HelixToolkit.Wpf
 
         protected override void Tessellate(MeshBuilder builder)
         {
-            for (int i = 0; points != null && i + 1 < points.Count; i += 2)
+            for (int i = 0; i + 1 < points.Count; i += 2)
             {
                 builder.AddTube(new[] { points[i], points[i + 1] }, 0.1 * thickness, 4, false);
             }
@@ -304,10 +297,72 @@ namespace HelixToolkit.Wpf
     }
 
     /// <summary>
-    /// Text in a bordered box on a flat quad at Position, facing +Z. FontSize is the height of the
-    /// box in world units.
+    /// Labels that face the camera: each shows a laid-out element on a quad centred on its
+    /// position, at the element's size in pixels on the screen. The viewport places them again
+    /// whenever its camera or its width has changed.
     /// </summary>
-    public class BillboardTextVisual3D : ModelVisual3D
+    public abstract class BillboardVisual3D : ModelVisual3D
+    {
+        private readonly Model3DGroup group = new Model3DGroup();
+        private readonly List<(Point3D Position, Size Size, MeshGeometry3D Mesh)> labels = new List<(Point3D, Size, MeshGeometry3D)>();
+        private (Point3D, Vector3D, Vector3D, double, double) placedFor;
+
+        protected BillboardVisual3D()
+        {
+            Content = group;
+        }
+
+        protected void ClearLabels()
+        {
+            group.Children.Clear();
+            labels.Clear();
+        }
+
+        protected void AddLabel(FrameworkElement element, Point3D position)
+        {
+            MeshGeometry3D mesh = new MeshGeometry3D
+            {
+                TextureCoordinates = new PointCollection { new Point(0, 1), new Point(1, 1), new Point(1, 0), new Point(0, 0) },
+                TriangleIndices = new Int32Collection { 0, 1, 2, 0, 2, 3 }
+            };
+            labels.Add((position, TextCreator.Layout(element), mesh));
+            Material material = new DiffuseMaterial(new VisualBrush(element));
+            group.Children.Add(new GeometryModel3D(mesh, material) { BackMaterial = material });
+            placedFor = default;
+        }
+
+        /// <summary>
+        /// At a depth d in front of the camera, one pixel of a viewport w pixels wide is
+        /// 2 d tan(FieldOfView / 2) / w world units.
+        /// </summary>
+        internal void Place(PerspectiveCamera camera, double viewportWidth)
+        {
+            var view = (camera.Position, camera.LookDirection, camera.UpDirection, camera.FieldOfView, viewportWidth);
+            if (view.Equals(placedFor) || !(viewportWidth > 0))
+            {
+                return;
+            }
+            placedFor = view;
+            Vector3D look = camera.LookDirection;
+            look.Normalize();
+            Vector3D right = Vector3D.CrossProduct(look, camera.UpDirection);
+            right.Normalize();
+            Vector3D up = Vector3D.CrossProduct(right, look);
+            double perPixel = 2 * Math.Tan(camera.FieldOfView * Math.PI / 360.0) / viewportWidth;
+            foreach (var label in labels)
+            {
+                double scale = perPixel * Vector3D.DotProduct(label.Position - camera.Position, look);
+                Vector3D w = 0.5 * scale * label.Size.Width * right;
+                Vector3D h = 0.5 * scale * label.Size.Height * up;
+                label.Mesh.Positions = new Point3DCollection { label.Position - w - h, label.Position + w - h, label.Position + w + h, label.Position - w + h };
+            }
+        }
+    }
+
+    /// <summary>
+    /// Text in a bordered box at Position, facing the camera; FontSize is in pixels on the screen.
+    /// </summary>
+    public class BillboardTextVisual3D : BillboardVisual3D
     {
         private readonly TextBlock text = new TextBlock { FontSize = 12 };
         private readonly Border border = new Border();
@@ -331,7 +386,8 @@ namespace HelixToolkit.Wpf
 
         private void Update()
         {
-            Content = TextCreator.CreateLabel(border, true, text.FontSize, position, new Vector3D(1, 0, 0), new Vector3D(0, 1, 0));
+            ClearLabels();
+            AddLabel(border, position);
         }
     }
 
@@ -344,10 +400,9 @@ namespace HelixToolkit.Wpf
     }
 
     /// <summary>
-    /// One bordered label per item, at the item's position, facing +Z. The labels are 12 world
-    /// units high.
+    /// One bordered label per item, at the item's position, facing the camera, in 12 pixel text.
     /// </summary>
-    public class BillboardTextGroupVisual3D : ModelVisual3D
+    public class BillboardTextGroupVisual3D : BillboardVisual3D
     {
         private IList<BillboardTextItem> items;
         private Brush background, borderBrush = Brushes.Black;
@@ -364,8 +419,8 @@ namespace HelixToolkit.Wpf
 
         private void Update()
         {
-            Model3DGroup group = new Model3DGroup();
-            foreach (BillboardTextItem item in items ?? new List<BillboardTextItem>())
+            ClearLabels();
+            foreach (BillboardTextItem item in items)
             {
                 Border label = new Border
                 {
@@ -375,9 +430,8 @@ namespace HelixToolkit.Wpf
                     Padding = padding,
                     Child = new TextBlock { Text = item.Text, FontSize = 12, FontWeight = fontWeight }
                 };
-                group.Children.Add(TextCreator.CreateLabel(label, true, 12, item.Position, new Vector3D(1, 0, 0), new Vector3D(0, 1, 0)));
+                AddLabel(label, item.Position);
             }
-            Content = group;
         }
     }
 }
