@@ -147,16 +147,17 @@ namespace NativeModel
             return selected[kind].Count;
         }
 
-        // Copies the fields of a record that the target's class has into the target.
+        // Copies the fields of a record that the target's class has into the target. A field that
+        // the record lacks gets its type's default, so that a target reused over several records
+        // keeps nothing of the one before.
         private static void Copy(Dictionary<string, string> record, object target)
         {
             foreach (FieldInfo field in target.GetType().GetFields())
             {
                 string value;
-                if (record != null && record.TryGetValue(field.Name, out value))
-                {
-                    field.SetValue(target, Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
-                }
+                field.SetValue(target, record != null && record.TryGetValue(field.Name, out value)
+                    ? Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture)
+                    : field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
             }
         }
 
@@ -313,31 +314,42 @@ namespace NativeModel
 
         /// <summary>
         /// The curved route (types 2 and 3) at x: straight along X at VERTEX1_Z up to VERTEX1_X,
-        /// then a circular arc of ROUTE_RADIUS turning towards +Z (type 2) or -Z (type 3), level
-        /// with the flat seabed.
+        /// then a circular arc of ROUTE_RADIUS turning through ROUTE_ANGLE degrees towards +Z
+        /// (type 2) or -Z (type 3), then straight on along the arc's last tangent, level with the
+        /// flat seabed.
         /// </summary>
         public void getroutepoint(ref double x, w3Dcoordinate point)
         {
             double radius = Number(Route, "ROUTE_RADIUS");
-            double d = Math.Min(Math.Max(x - Number(Route, "VERTEX1_X"), 0.0), radius);
+            double past;
+            double arc = Arc(x, out past);
             routex = x;
             point.x = x;
             point.y = -Number(Route, "WATER_DEPTH");
-            point.z = Number(Route, "VERTEX1_Z") + Turn() * (radius - Math.Sqrt(radius * radius - d * d));
+            point.z = Number(Route, "VERTEX1_Z") + Turn() * (radius - Math.Sqrt(radius * radius - arc * arc)
+                + (past - arc) * Math.Tan(Number(Route, "ROUTE_ANGLE") * Math.PI / 180.0));
         }
 
         /// <summary>
         /// The horizontal unit normal of the curved route at the x of the last getroutepoint,
-        /// pointing to the side the route turns to.
+        /// across the route and pointing to the side it turns to.
         /// </summary>
         public void getroutenormal(w3Dcoordinate normal)
         {
             double radius = Number(Route, "ROUTE_RADIUS");
-            double d = Math.Min(Math.Max(routex - Number(Route, "VERTEX1_X"), 0.0), radius);
-            double nz = radius > 0 ? Math.Sqrt(radius * radius - d * d) / radius : 1.0;
-            normal.x = radius > 0 ? -d / radius : 0.0;
+            double past;
+            double arc = Arc(routex, out past);
+            double nz = radius > 0 ? Math.Sqrt(radius * radius - arc * arc) / radius : 1.0;
+            normal.x = radius > 0 ? -arc / radius : 0.0;
             normal.y = 0.0;
             normal.z = Turn() * nz;
+        }
+
+        // The distance along X past VERTEX1_X (none before it), and how much of it the arc takes.
+        private static double Arc(double x, out double past)
+        {
+            past = Math.Max(x - Number(Route, "VERTEX1_X"), 0.0);
+            return Math.Min(past, Number(Route, "ROUTE_RADIUS") * Math.Sin(Number(Route, "ROUTE_ANGLE") * Math.PI / 180.0));
         }
 
         private static double Turn()
