@@ -219,7 +219,7 @@ namespace HelixToolkit.Wpf
         {
             TextBlock element = new TextBlock { Text = text, Foreground = textColor };
             Size size = Layout(element);
-            double width = size.Height > 0 ? height * size.Width / size.Height : height;
+            double width = height * size.Width / size.Height;
             MeshBuilder builder = new MeshBuilder();
             builder.AddRectangle(center, over, up, width, height);
             Material material = new DiffuseMaterial(new VisualBrush(element));

@@ -34,10 +34,10 @@ namespace HelixToolkit.Wpf
         protected override void OnRender(DrawingContext dc)
         {
             Pen pen = new Pen(Brushes.Black, 1);
-            dc.DrawRectangle(Background, BorderBrush != null ? new Pen(BorderBrush, BorderThickness.Left) : null, new Rect(RenderSize));
+            dc.DrawRectangle(Background, new Pen(BorderBrush, BorderThickness.Left), new Rect(RenderSize));
             Rect bar = new Rect(Padding.Left, Padding.Top, BarWidth, System.Math.Max(0, RenderSize.Height - Padding.Top - Padding.Bottom));
             Brush scheme = colorScheme;
-            if (flipColorScheme && scheme != null)
+            if (flipColorScheme)
             {
                 scheme = scheme.Clone();
                 scheme.RelativeTransform = new ScaleTransform(1, -1, 0.5, 0.5);
