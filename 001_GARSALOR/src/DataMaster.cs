@@ -2111,8 +2111,9 @@ namespace GARSALOR
         double y = forcearray[ix];
         rollerseries.LineSeries.Points.Add(new Point(x, y));
       }
-      StaticRollerForcesBarMaster.MyBarChartSeries = new List<DataSeries> { rollerseries };
+      // The chart redraws as the series arrive, and draws the style's series: those go first.
       StaticRollerForcesBarMaster.MyBarChartStyle.BackupDataList.Add(rollerseries);
+      StaticRollerForcesBarMaster.MyBarChartSeries = new List<DataSeries> { rollerseries };
     }//end of loadstaticrollerforce
     /// <summary>
     /// Resets the roller chart for a new run. The default pick reads index Count-2, so at least two
