@@ -337,8 +337,7 @@ namespace NativeModel
         public void getroutenormal(w3Dcoordinate normal)
         {
             double radius = Number(Route, "ROUTE_RADIUS");
-            double past;
-            double arc = Arc(routex, out past);
+            double arc = Arc(routex, out _);
             double nz = radius > 0 ? Math.Sqrt(radius * radius - arc * arc) / radius : 1.0;
             normal.x = radius > 0 ? -arc / radius : 0.0;
             normal.y = 0.0;
