@@ -161,7 +161,7 @@ namespace GARSALOR.Pipelay
                     sendervc.ucbm = sendervc.UCBargeModel;
                     sendervc.parmcount++;
                     // Only a barge with rollers and a stinger with sections raise their flags; a
-                    // model that fails the check is stored but does not count toward a rebuild.
+                    // model that fails the check is stored but does not count toward the first build.
                     if (sendervc.UCBargeModel.RollerCount > 0)
                      sendervc.ucbargemodel = 1;
                     
@@ -181,13 +181,12 @@ namespace GARSALOR.Pipelay
                 else
                     MessageBox.Show(" OnBargePropertyChanged: UCStingerModel null");
             }
-            // All parms have been updated
+            // All parms have been updated. The flags stay set, so a later barge or stinger model
+            // alone rebuilds the scene with the other model kept.
             if ((sendervc.ucstingermodel + sendervc.ucbargemodel) == 2)
             {
 
                 sendervc.updatevisuals();
-                sendervc.ucbargemodel = 0;
-                sendervc.ucstingermodel = 0;
             }
         }  
 
