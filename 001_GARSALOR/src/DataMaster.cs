@@ -203,7 +203,7 @@ namespace GARSALOR
     public ChartView StaticAxialForceChartMaster
     {
       get { return _staticaxialforcechartmaster; }
-      set { _staticaxialforcechartmaster = value; OnPropertyChanged("StaticAxialForceMaster"); }
+      set { _staticaxialforcechartmaster = value; OnPropertyChanged("StaticAxialForceChartMaster"); }
     }
     public ChartView StaticMomentChartMaster
     {
@@ -225,7 +225,7 @@ namespace GARSALOR
     public SurfaceView DynamicPipeGeomSurfaceMaster
     {
       get { return _dynamicpipegeomsurfacemaster; }
-      set { _dynamicpipegeomsurfacemaster = value; OnPropertyChanged("StaticStingerMomentsBarMaster"); }
+      set { _dynamicpipegeomsurfacemaster = value; OnPropertyChanged("DynamicPipeGeomSurfaceMaster"); }
     }
     public int  DynamicPipeGeomTexture
     {
@@ -315,12 +315,12 @@ namespace GARSALOR
     }
 
     /// <summary>
-    /// Rounds down to a multiple of n for nonnegative x: 23 with n = 10 gives 20, and 20 stays 20.
-    /// The cast truncates, and n must not be zero.
+    /// Rounds down to a multiple of n: 23 with n = 10 gives 20, 20 stays 20, and -15 gives -20.
+    /// n must not be zero.
     /// </summary>
     public int floormod(double x, int n)
     { //floor to previous modulo-n 
-      return (int) (x - Math.Abs(x)%n); 
+      return (int) (n*Math.Floor(x/n)); 
     }
 
     public bool checksummaryavailable(object records)
@@ -570,6 +570,7 @@ namespace GARSALOR
     public void prepareroute()
     {
       PipelayMaster.PipeModel.RouteData.RoutePath = new List<Point3D>();
+      PipelayMaster.PipeModel.RouteData.RouteNormalPath = new List<Vector3D>();
 
       // Route types up to 1 are straight. preparecurvedroute accepts only types 2 and 3, so any
       // other type leaves RoutePath empty.
@@ -618,7 +619,7 @@ namespace GARSALOR
         }
         else
         { 
-          dx = z/bargeslope; //recalculate dx to boundary
+          dx = -(z > 0.0 ? zmaxscene : zminscene)/bargeslope; //recalculate dx to boundary
           if (bargeslope > 0.0)
           {
             double xboundary = x + dx;
@@ -633,10 +634,10 @@ namespace GARSALOR
           }
         }
         line.Add(boxcorner);
-        // At the XMax end the sides swap: a positive slope meets ZMin and a negative slope meets
-        // ZMax.
+        // The line is z = slope*(x - X), so at the XMax end the sides swap: a positive slope
+        // meets ZMin and a negative slope meets ZMax.
         dx = xmaxscene - x;
-        z  = bargeslope*dx;
+        z  = -bargeslope*dx;
         if (z < zmaxscene && z > zminscene) //between short sides
         {
           mycppwrapobject.getmywaterdepth(ref xmaxscene, ref z, ref yzero);
@@ -644,7 +645,7 @@ namespace GARSALOR
         }
         else
         {
-          dx = z/bargeslope; //recalculate dx to boundary
+          dx = -(z > 0.0 ? zmaxscene : zminscene)/bargeslope; //recalculate dx to boundary
           if (bargeslope > 0.0)
           {
             double xboundary = x + dx;
@@ -712,8 +713,8 @@ namespace GARSALOR
       }
     } //end of preparelinearroute
     /// <summary>
-    /// Loads bathymetry points, with each texture coordinate set from depth. Textures is not
-    /// cleared here, so this must follow getroutedata, which resets it.
+    /// Loads bathymetry points, with each texture coordinate set from depth. Both lists start
+    /// anew, so a later static load does not add to them.
     /// </summary>
     public void preparecloudpoints()
     {
@@ -721,6 +722,7 @@ namespace GARSALOR
       if (cloudpoints <= 0)
         return;
       PipelayMaster.PipeModel.RouteData.CloudPoints = new List<Point3D>();
+      PipelayMaster.PipeModel.RouteData.Textures = new PointCollection();
       for (int ix = 0; ix < cloudpoints; ix++)
       {
         Point3D point = new Point3D();
@@ -1688,6 +1690,7 @@ namespace GARSALOR
               return;
             }//end of sectionnumber
           }
+          forcerecordcount++;
         }
       }
       recordcount = PipelayMaster.BargeModel.BargeRotation.Count;
@@ -2714,7 +2717,7 @@ namespace GARSALOR
       // Width falls back to a golden-ratio size when the beam is missing or the barge would be
       // more than four times as long as it is wide.
       if (bargerec.BEAM <= 0 || bargemodel.Length/bargerec.BEAM > 4.0)
-        bargemodel.Width = bargerec.LENGTH/goldenratio;
+        bargemodel.Width = bargemodel.Length/goldenratio;
       else
         bargemodel.Width = bargerec.BEAM;
         

@@ -142,6 +142,8 @@ namespace GARSALOR.Charts
             {
                 if (lcc.UCBarSeriesData != null)
                 {
+                    // The assigned list replaces the series of earlier assignments.
+                    lcc.ucdcs.DataList.Clear();
                     // An empty list still counts in parmcount but leaves the data flag unset, so
                     // it never triggers a redraw.
                     if (lcc.UCBarSeriesData.Count > 0)
@@ -150,8 +152,6 @@ namespace GARSALOR.Charts
                         {
                             MessageBox.Show(" OnPropertyChanged: barchartseries lcc.UCBarSeriesData name = " + ds.SeriesName);
 
-                            // Series are appended to ucdcs.DataList, so series from earlier
-                            // assignments stay in the list.
                             lcc.ucdcs.DataList.Add(ds);
                         }
                         lcc.ucbarseriesdata = 1;
@@ -182,7 +182,7 @@ namespace GARSALOR.Charts
 
             dlg.DefaultExt = ".png"; // Default file extension
 
-            dlg.InitialDirectory = System.Environment.SpecialFolder.MyComputer.ToString();
+            dlg.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyComputer);
             dlg.Filter = " (.png)|*.png"; // Filter files by extension
 
             bool? result = dlg.ShowDialog();
@@ -203,37 +203,49 @@ namespace GARSALOR.Charts
             Transform transform = surface.LayoutTransform;
             // reset current transform (in case it is scaled or rotated)
             surface.LayoutTransform = null;
-
-            // Unconstrained size for measuring
-            Size size = new Size(double.PositiveInfinity, double.PositiveInfinity);
-            // Measure and arrange the surface
-            // VERY IMPORTANT
-            surface.Measure(size);
-            Size sz = new Size(surface.ActualWidth, surface.ActualHeight);
-            surface.Arrange(new Rect(sz));
-            //
-            // Create a render bitmap and push the surface to it
-            RenderTargetBitmap renderBitmap =
-              new RenderTargetBitmap((Int32)surface.ActualWidth,
-                (Int32)surface.ActualHeight,
-                96d,
-                96d,
-                PixelFormats.Pbgra32);
-            renderBitmap.Render(surface);
-
-            // Create a file stream for saving image
-            using (FileStream outStream = new FileStream(path.LocalPath, FileMode.Create))
+            try
             {
 
-                // Use png encoder for our data
-                PngBitmapEncoder encoder = new PngBitmapEncoder();
-                // push the rendered bitmap to it
-                encoder.Frames.Add(BitmapFrame.Create(renderBitmap));
-                // save the data to the stream
-                encoder.Save(outStream);
+                // Unconstrained size for measuring
+                Size size = new Size(double.PositiveInfinity, double.PositiveInfinity);
+                // Measure and arrange the surface
+                // VERY IMPORTANT
+                surface.Measure(size);
+                Size sz = new Size(surface.ActualWidth, surface.ActualHeight);
+                surface.Arrange(new Rect(sz));
+                //
+                // Create a render bitmap and push the surface to it
+                RenderTargetBitmap renderBitmap =
+                  new RenderTargetBitmap((Int32)surface.ActualWidth,
+                    (Int32)surface.ActualHeight,
+                    96d,
+                    96d,
+                    PixelFormats.Pbgra32);
+                renderBitmap.Render(surface);
+
+                // Create a file stream for saving image
+                using (FileStream outStream = new FileStream(path.LocalPath, FileMode.Create))
+                {
+
+                    // Use png encoder for our data
+                    PngBitmapEncoder encoder = new PngBitmapEncoder();
+                    // push the rendered bitmap to it
+                    encoder.Frames.Add(BitmapFrame.Create(renderBitmap));
+                    // save the data to the stream
+                    encoder.Save(outStream);
+                }
             }
-            // Restore previously saved layout
-            surface.LayoutTransform = transform;
+            catch (Exception ex)
+            {
+                // A locked or read-only file, or an element of zero size, is reported and the
+                // transform still restored.
+                MessageBox.Show(" ExportToPNG: " + ex.Message);
+            }
+            finally
+            {
+                // Restore previously saved layout
+                surface.LayoutTransform = transform;
+            }
         }
     }
 }

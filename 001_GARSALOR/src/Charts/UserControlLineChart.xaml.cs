@@ -196,7 +196,7 @@ namespace GARSALOR.Charts
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             saveFileDialog.FileName = "Graph";
             saveFileDialog.DefaultExt = ".png";
-            saveFileDialog.InitialDirectory = Environment.SpecialFolder.MyComputer.ToString();
+            saveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
             saveFileDialog.Filter = " (.png)|*.png";
            
             bool? result = saveFileDialog.ShowDialog();
@@ -223,31 +223,43 @@ namespace GARSALOR.Charts
             Transform transform = surface.LayoutTransform;
             // reset current transform (in case it is scaled or rotated)
             surface.LayoutTransform = null;
-            // The canvas is measured and arranged with no transform, so the bitmap size matches
-            // its own layout. For example, a 600.7×400.2 canvas gives a 600×400 bitmap because of
-            // the int cast.
-            Size size = new Size(double.PositiveInfinity, double.PositiveInfinity);
-            surface.Measure(size);
-
-            Size cs = new Size(surface.ActualWidth, surface.ActualHeight);
-            surface.Arrange(new Rect(cs));
-            RenderTargetBitmap renderBitmap = new RenderTargetBitmap(
-                (int)surface.ActualWidth,
-                (int)surface.ActualHeight,
-                96.0, // WPFs LogicalDpi
-                96.0, // WPFs LogicalDpi
-                PixelFormats.Pbgra32);
-            renderBitmap.Render(surface);
-
-            // FileMode.Create overwrites an existing file of the same name.
-            using (FileStream outStream = new FileStream(path.LocalPath, FileMode.Create))
+            try
             {
-                PngBitmapEncoder encoder = new PngBitmapEncoder();
-                encoder.Frames.Add(BitmapFrame.Create(renderBitmap));
-                encoder.Save(outStream);
+                // The canvas is measured and arranged with no transform, so the bitmap size matches
+                // its own layout. For example, a 600.7×400.2 canvas gives a 600×400 bitmap because of
+                // the int cast.
+                Size size = new Size(double.PositiveInfinity, double.PositiveInfinity);
+                surface.Measure(size);
+
+                Size cs = new Size(surface.ActualWidth, surface.ActualHeight);
+                surface.Arrange(new Rect(cs));
+                RenderTargetBitmap renderBitmap = new RenderTargetBitmap(
+                    (int)surface.ActualWidth,
+                    (int)surface.ActualHeight,
+                    96.0, // WPFs LogicalDpi
+                    96.0, // WPFs LogicalDpi
+                    PixelFormats.Pbgra32);
+                renderBitmap.Render(surface);
+
+                // FileMode.Create overwrites an existing file of the same name.
+                using (FileStream outStream = new FileStream(path.LocalPath, FileMode.Create))
+                {
+                    PngBitmapEncoder encoder = new PngBitmapEncoder();
+                    encoder.Frames.Add(BitmapFrame.Create(renderBitmap));
+                    encoder.Save(outStream);
+                }
             }
-            // restore previously saved layout
-            surface.LayoutTransform = transform;
+            catch (Exception ex)
+            {
+                // A locked or read-only file, or an element of zero size, is reported and the
+                // transform still restored.
+                MessageBox.Show(" ExportToPNG: " + ex.Message);
+            }
+            finally
+            {
+                // restore previously saved layout
+                surface.LayoutTransform = transform;
+            }
         }
     }
 }

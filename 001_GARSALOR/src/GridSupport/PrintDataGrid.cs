@@ -45,7 +45,9 @@ namespace GARSALOR.GridSupport
 
                 // write out headings joining element property names
 
-                PropertyInfo[] infos = mycollection[0].GetType().GetProperties();
+                // An empty collection prints the title over an empty table.
+                object firstitem = mycollection.Count > 0 ? mycollection[0] : null;
+                PropertyInfo[] infos = firstitem == null ? new PropertyInfo[0] : firstitem.GetType().GetProperties();
                 List<String> headerlist = new List<String>();
 
                 foreach (PropertyInfo info in infos)
@@ -54,7 +56,7 @@ namespace GARSALOR.GridSupport
                     headerlist.Add(propertyname);
                 }
 
-                List<String> headings = GetPropertiesNameOfClass(mycollection[0]);
+                List<String> headings = GetPropertiesNameOfClass(firstitem);
 
                 for (int i=0; i < headings.Count; i++)
                 {
@@ -150,7 +152,6 @@ namespace GARSALOR.GridSupport
         
         public void ExportToPNG(String imgpath, Canvas surface)
         {
-            MessageBox.Show("ExportToPNG: entered");
             // imgpath must be an absolute path or a file URI; a relative path makes the Uri
             // constructor throw.
             Uri uri = new Uri(imgpath);
@@ -160,7 +161,6 @@ namespace GARSALOR.GridSupport
                 return;
             }
 
-            MessageBox.Show("ExportToPNG: entered");
             var transform = surface.LayoutTransform;
             // The layout transform is cleared so the bitmap captures the canvas untransformed. It
             // is put back after saving.

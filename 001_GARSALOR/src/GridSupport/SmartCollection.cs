@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.ComponentModel;
 
 namespace GARSALOR.GridSupport
 { 
@@ -27,7 +28,10 @@ namespace GARSALOR.GridSupport
                 this.Items.Add(item);
             }
 
-            // Reset is raised even when the range is empty.
+            // Count and the indexer are announced as Add would, then one Reset. Reset is raised
+            // even when the range is empty.
+            this.OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+            this.OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
             this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 

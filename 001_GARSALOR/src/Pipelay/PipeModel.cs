@@ -47,7 +47,7 @@ namespace GARSALOR.Pipelay
             set
             {
                 _seabedpath = value;
-                OnPropertyChanged("Path");
+                OnPropertyChanged("SeabedPath");
             }
         }
 

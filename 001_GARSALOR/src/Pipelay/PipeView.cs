@@ -163,6 +163,9 @@ namespace GARSALOR.Pipelay
                 return texture;
 
             }
+            // An empty model gives an empty texture, as generatenewpath gives an empty path.
+            if (n == 0)
+                return texture;
 
             for (int i = 0; i < n - 1; i++)
             {

@@ -72,7 +72,7 @@ namespace GARSALOR.Pipelay
             set
             {
                 _timesteps = value;
-                OnPropertyChanged("TimeStep");
+                OnPropertyChanged("TimeSteps");
             }
         }
 
@@ -158,7 +158,7 @@ namespace GARSALOR.Pipelay
             set
             {
                 _rollerforces = value;
-                OnPropertyChanged("DynamicPipeModel");
+                OnPropertyChanged("RollerForces");
             }
         }
 
@@ -169,7 +169,7 @@ namespace GARSALOR.Pipelay
             set
             {
                 _dynamicrollerforces = value;
-                OnPropertyChanged("DynamicPipeModel");
+                OnPropertyChanged("DynamicRollerForces");
             }
         }
 

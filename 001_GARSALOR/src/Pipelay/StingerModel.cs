@@ -235,7 +235,7 @@ namespace GARSALOR.Pipelay
             set
             {
                 _initsectionrotation = value;
-                OnPropertyChanged("SectionRotation");
+                OnPropertyChanged("InitialSectionRotation");
             }
         }
         public TranslateTransform3D InitialSectionTranslation
@@ -244,7 +244,7 @@ namespace GARSALOR.Pipelay
             set
             {
                 _initsectiontranslation = value;
-                OnPropertyChanged("SectionRotation");
+                OnPropertyChanged("InitialSectionTranslation");
             }
         }
         public Vector3D StingerSectionForce

@@ -225,6 +225,9 @@ namespace GARSALOR.Pipelay
             // Keep this ahead of any code that expects the legend to exist.
             axialradiobutton.IsChecked = !momentlegendchecked;
             momentradiobutton.IsChecked = momentlegendchecked;
+            // A button that is already checked fires nothing, so the legend takes the new model's
+            // range here as well.
+            updatelegend();
             // Clearing removes the lights and the sorter as well, so both are added back below.
             // The sorter is reused and must be re-added after its own children.
             helixviewport.Children.Clear();
@@ -262,7 +265,8 @@ namespace GARSALOR.Pipelay
             SceneFrameVisual = updateframeplanes();
             helixviewport.Children.Add(SceneFrameVisual);
             // Bathymetry is built only when cloud points exist. Otherwise updateframeplanes draws
-            // a flat seabed rectangle in its place.
+            // a flat seabed rectangle in its place, and no earlier bathymetry is kept.
+            SeabedBathymetryVisual = null;
             if ((int)ucpm.RouteData.CloudPointCount > 0)
             {
                 SeabedBathymetryView.generatebatheymetry(ucpm);
@@ -794,7 +798,7 @@ namespace GARSALOR.Pipelay
             var dlg = new SaveFileDialog();
             dlg.FileName = "Pipelay";
             dlg.DefaultExt = ".png";
-            dlg.InitialDirectory = Environment.SpecialFolder.MyComputer.ToString();
+            dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
             dlg.Filter = " (.png)|*.png";
 
             // Show save file dialog box
@@ -813,7 +817,7 @@ namespace GARSALOR.Pipelay
             var dlg = new SaveFileDialog();
             dlg.FileName = "PipeLegend";
             dlg.DefaultExt = ".png";
-            dlg.InitialDirectory = Environment.SpecialFolder.MyComputer.ToString();
+            dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
             dlg.Filter = " (.png)|*.png";
 
             // Show save file dialog box
@@ -845,27 +849,38 @@ namespace GARSALOR.Pipelay
             // distort the bitmap. It is restored at the end.
             var oldTransform = surface.LayoutTransform;
             surface.LayoutTransform = null;
-
-            // Measuring against infinite space, then arranging at the current actual size, forces
-            // a layout pass without resizing the element.
-            var size = new Size(double.PositiveInfinity, double.PositiveInfinity);
-            surface.Measure(size);
-            var size2 = new Size(surface.ActualWidth, surface.ActualHeight);
-            surface.Arrange(new Rect(size2));
-
-            var bitmap = new RenderTargetBitmap(
-                (int)surface.ActualWidth, (int)surface.ActualHeight,
-                96, 96, PixelFormats.Pbgra32);
-            bitmap.Render(surface);
-
-            // FileMode.Create overwrites an existing file of the same name.
-            using (var stream = new FileStream(fname.LocalPath, FileMode.Create))
+            try
             {
-                var encoder = new PngBitmapEncoder();
-                encoder.Frames.Add(BitmapFrame.Create(bitmap));
-                encoder.Save(stream);
+                // Measuring against infinite space, then arranging at the current actual size, forces
+                // a layout pass without resizing the element.
+                var size = new Size(double.PositiveInfinity, double.PositiveInfinity);
+                surface.Measure(size);
+                var size2 = new Size(surface.ActualWidth, surface.ActualHeight);
+                surface.Arrange(new Rect(size2));
+
+                var bitmap = new RenderTargetBitmap(
+                    (int)surface.ActualWidth, (int)surface.ActualHeight,
+                    96, 96, PixelFormats.Pbgra32);
+                bitmap.Render(surface);
+
+                // FileMode.Create overwrites an existing file of the same name.
+                using (var stream = new FileStream(fname.LocalPath, FileMode.Create))
+                {
+                    var encoder = new PngBitmapEncoder();
+                    encoder.Frames.Add(BitmapFrame.Create(bitmap));
+                    encoder.Save(stream);
+                }
             }
-            surface.LayoutTransform = oldTransform;
+            catch (Exception ex)
+            {
+                // A locked or read-only file, or an element of zero size, is reported and the
+                // transform still restored.
+                MessageBox.Show(" ExportToPNG: " + ex.Message);
+            }
+            finally
+            {
+                surface.LayoutTransform = oldTransform;
+            }
         }
     }
 }

@@ -36,6 +36,9 @@ namespace GARSALOR.Surface
         public double TextureMinZ { get; set; }
         public double TextureMaxZ { get; set; }
         public double sMaxY { get; set; }
+        public double sMinX { get; set; }
+        public double sMaxX { get; set; }
+        public double sMaxZ { get; set; }
         public int Rows { get; set; }
         public int Columns { get; set; }
         public double YXratio { get; set; }
@@ -173,7 +176,7 @@ namespace GARSALOR.Surface
         }
         public Brush MyLightDisplacementSurfaceBrush()
         {
-            return MyLightSurfaceBrush();
+            return MyLightSurfaceBrush(2);
         }
         public Brush MyRainbowDisplacementLegendBrush()
         {
@@ -351,8 +354,8 @@ namespace GARSALOR.Surface
             double zscale = xscale * Math.Abs(deltax / deltaz * ZXratio);
             
             // Abs keeps the scales non-negative, so this stop is reached when YXratio or ZXratio
-            // is zero.
-            if(xscale <= 0 || yscale <=0 || zscale <= 0)
+            // is zero, or when a range is zero (a flat result), which makes a scale infinite or NaN.
+            if(xscale <= 0 || yscale <=0 || zscale <= 0 || double.IsInfinity(xscale + yscale + zscale) || double.IsNaN(xscale + yscale + zscale))
             {
                 MessageBox.Show(" UpdateModel: x,y,z scales = " + xscale.ToString() + " , " + yscale.ToString() + " , " + zscale.ToString());
                 return;
@@ -378,6 +381,8 @@ namespace GARSALOR.Surface
             sMaxY = yscale * maxy;
             sminz = zscale * minz;
             smaxz = zscale * maxz;
+            // Scaled x range and top of the z range, also kept for titlebillboard.
+            sMinX = sminx; sMaxX = smaxx; sMaxZ = smaxz;
             sintervalx = xscale * IntervalX;
             sintervaly = yscale * IntervalY;
             sintervalz = zscale * IntervalZ;
@@ -390,8 +395,9 @@ namespace GARSALOR.Surface
                 {
 
                     // Maps texture Z to 0..1. Example: min 2, max 6, Z 5 gives 0.75. The same
-                    // value goes into u and v, so only the gradient axis matters.
-                    double t = (SurfaceTexture[irow, icol].Z - TextureMinZ) / (TextureMaxZ - TextureMinZ);
+                    // value goes into u and v, so only the gradient axis matters. A uniform
+                    // texture maps to 0.
+                    double t = TextureMaxZ == TextureMinZ ? 0.0 : (SurfaceTexture[irow, icol].Z - TextureMinZ) / (TextureMaxZ - TextureMinZ);
                     txt[irow, icol] = new System.Windows.Point(t, t);
                     scaledPoints[irow, icol] = Points[irow, icol];
                     scaledPoints[irow, icol].X *= xscale;
@@ -536,9 +542,9 @@ namespace GARSALOR.Surface
         /// </summary>
         private static Point3D BilinearInterpolation(Point3D[,] p, double i, double j)
         {
-            // These hold the upper bounds, one less than the row and column counts.
-            int nrows = p.GetUpperBound(0);
-            int ncols = p.GetUpperBound(1);
+            // These hold the row and column counts.
+            int nrows = p.GetUpperBound(0) + 1;
+            int ncols = p.GetUpperBound(1) + 1;
             int irow = (int)i;
             int jcol = (int)j;
             // The cell origin is pulled back so that irow + 1 and jcol + 1 stay inside the array.
@@ -577,9 +583,9 @@ namespace GARSALOR.Surface
                     Padding = new Thickness(5)
                 };
 
-            // Reads MinX, MaxX, MaxZ and sMaxY as set by UpdateModel, so call that first.
-            // TitlePosition is an offset from this anchor.
-            billboardTextVisual3D.Position = new Point3D((MaxX - MinX) * 0.5 + TitlePosition.X, sMaxY + TitlePosition.Y, MaxZ + TitlePosition.Z);
+            // Reads sMinX, sMaxX, sMaxY and sMaxZ as set by UpdateModel, so call that first.
+            // TitlePosition is an offset from this anchor, above the middle of the x range.
+            billboardTextVisual3D.Position = new Point3D((sMinX + sMaxX) * 0.5 + TitlePosition.X, sMaxY + TitlePosition.Y, sMaxZ + TitlePosition.Z);
 
             return billboardTextVisual3D;
         }

@@ -195,7 +195,7 @@ namespace GARSALOR.Surface
 
       if (e.Property.ToString() == "UCTexture")
       {
-        if (lcc.UCPoints != null)
+        if (lcc.UCTexture != null)
         {
           lcc.SurfaceVisual.SurfaceTexture = lcc.UCTexture;
           // Reads UCStyle, so UCStyle has to be set before UCTexture.
@@ -210,7 +210,7 @@ namespace GARSALOR.Surface
         }
         else
         {
-          MessageBox.Show(" OnPropertyChanged: lcc.UCPoints null");
+          MessageBox.Show(" OnPropertyChanged: lcc.UCTexture null");
         }
       }
 
@@ -297,7 +297,7 @@ namespace GARSALOR.Surface
       SaveFileDialog dlg = new SaveFileDialog();
       dlg.FileName = "Surface"; 
       dlg.DefaultExt = ".png"; 
-      dlg.InitialDirectory = Environment.SpecialFolder.MyComputer.ToString();
+      dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
       dlg.Filter = " (.png)|*.png"; 
       
       Nullable<bool> result = dlg.ShowDialog();
@@ -313,7 +313,7 @@ namespace GARSALOR.Surface
       SaveFileDialog dlg = new SaveFileDialog();
       dlg.FileName = "Legend"; // Default file name
       dlg.DefaultExt = ".png"; // Default file extension
-      dlg.InitialDirectory = Environment.SpecialFolder.MyComputer.ToString();
+      dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
       dlg.Filter = " (.png)|*.png"; // Filter files by extension
 
       // Show save file dialog box
@@ -340,30 +340,41 @@ namespace GARSALOR.Surface
       // the end.
       Transform PreviousLayoutTransform = surface.LayoutTransform;
       surface.LayoutTransform = null;
-
-      var size = new Size(double.PositiveInfinity, double.PositiveInfinity);
-      surface.Measure(size);
-      // Arranging at the origin keeps the element's offset inside its parent out of the rendered
-      // image.
-      var desiredSize = new Size(surface.ActualWidth, surface.ActualHeight);
-      surface.Arrange(new Rect(desiredSize));
+      try
+      {
+        var size = new Size(double.PositiveInfinity, double.PositiveInfinity);
+        surface.Measure(size);
+        // Arranging at the origin keeps the element's offset inside its parent out of the rendered
+        // image.
+        var desiredSize = new Size(surface.ActualWidth, surface.ActualHeight);
+        surface.Arrange(new Rect(desiredSize));
 
   
-      // One pixel per unit at 96 dpi: a 400 by 300 element gives a 400 by 300 image. An element
-      // not yet laid out has zero size, which RenderTargetBitmap rejects.
-      RenderTargetBitmap bmp = new RenderTargetBitmap((int)surface.ActualWidth, 
-        (int)surface.ActualHeight, 96d, 96d, System.Windows.Media.PixelFormats.Pbgra32);
+        // One pixel per unit at 96 dpi: a 400 by 300 element gives a 400 by 300 image. An element
+        // not yet laid out has zero size, which RenderTargetBitmap rejects.
+        RenderTargetBitmap bmp = new RenderTargetBitmap((int)surface.ActualWidth, 
+          (int)surface.ActualHeight, 96d, 96d, System.Windows.Media.PixelFormats.Pbgra32);
 
-      bmp.Render(surface);
+        bmp.Render(surface);
 
-      // FileMode.Create overwrites an existing file of that name.
-      using (FileStream outStream = new FileStream(uri.LocalPath, FileMode.Create))
-      {
-        PngBitmapEncoder enc = new PngBitmapEncoder();
-        enc.Frames.Add(BitmapFrame.Create(bmp));
-        enc.Save(outStream);
+        // FileMode.Create overwrites an existing file of that name.
+        using (FileStream outStream = new FileStream(uri.LocalPath, FileMode.Create))
+        {
+          PngBitmapEncoder enc = new PngBitmapEncoder();
+          enc.Frames.Add(BitmapFrame.Create(bmp));
+          enc.Save(outStream);
+        }
       }
-      surface.LayoutTransform = PreviousLayoutTransform;
+      catch (Exception ex)
+      {
+        // A locked or read-only file, or an element of zero size, is reported and the
+        // transform still restored.
+        MessageBox.Show(" ExportToPNG: " + ex.Message);
+      }
+      finally
+      {
+        surface.LayoutTransform = PreviousLayoutTransform;
+      }
     }
     #endregion
   }

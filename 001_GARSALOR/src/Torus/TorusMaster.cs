@@ -33,15 +33,15 @@ namespace GARSALOR.Torus
         public TorusMaster()
         {
             // The rendering listener is registered here, so rotation starts advancing as soon as
-            // an instance exists.
+            // an instance exists. Clearing AnimationRunning pauses it and setting it resumes it.
             renderingEventListener = new RenderingEventListener(OnCompositionTargetRendering);
             RenderingEventManager.AddListener(renderingEventListener);
             // The ring spins about the X axis, starting at 0 degrees.
             TorusRotation = new AxisAngleRotation3D(new Vector3D(1, 0, 0), 0);
             RotationTransform = new RotateTransform3D();
-            // AnimationRunning is static, so this shared flag is reset for every instance whenever
-            // any new one is built.
-            TorusMaster.AnimationRunning = false;
+            // AnimationRunning is static, so this shared flag is set again for every instance
+            // whenever any new one is built.
+            TorusMaster.AnimationRunning = true;
         }
 
         public double TorusDiameter
@@ -122,11 +122,12 @@ namespace GARSALOR.Torus
 
         private void OnCompositionTargetRendering(object sender, RenderingEventArgs e)
         {
-            // Removing the listener stops later callbacks, but this frame still advances the
-            // rotation below.
-            if (TorusMaster.AnimationRunning)
+            // While paused the frame adds nothing, and the watch is stopped so that resuming
+            // starts again from diff 0.
+            if (!TorusMaster.AnimationRunning)
             {
-                RenderingEventManager.RemoveListener(renderingEventListener);
+                watch.Reset();
+                return;
             }
 
             // The watch is not started before the first Restart, so the first frame gives diff 0.
