@@ -192,14 +192,14 @@ namespace GARSALOR.Pipelay
 
         /// <summary>
         /// Sets NumberOfNodes from Path, copies the selected texture into Texture and records its
-        /// range. Returns false, leaving Texture and the range unchanged, when either texture count
-        /// differs from the node count.
+        /// range. Returns false, leaving Texture and the range unchanged, when there are no nodes
+        /// or either texture count differs from the node count.
         /// </summary>
         public bool checkpipeproperties()
         {
             NumberOfNodes = Path.Count();
 
-            if (AxialTexture.Count != NumberOfNodes || MomentTexture.Count != NumberOfNodes)
+            if (NumberOfNodes == 0 || AxialTexture.Count != NumberOfNodes || MomentTexture.Count != NumberOfNodes)
             {
                 return false;
             }
@@ -236,8 +236,6 @@ namespace GARSALOR.Pipelay
 
             }
 
-            // With zero nodes every count matches and nothing is copied, so an empty Texture makes
-            // Enumerable.Min throw InvalidOperationException.
             TrueMinTexture = Texture.Min();
             TrueMaxTexture = Texture.Max();
 
