@@ -2953,83 +2953,82 @@ namespace GARSALOR
     public void getscenebox()
     {
       SceneBox localscene = new SceneBox();
-      double dist_8      = PipelayMaster.PipeModel.RouteData.WaterDepth;
-      int xygridscale      = 2*(int)(Math.Floor(Math.Abs(dist_8)/10));
+      double waterdepth      = PipelayMaster.PipeModel.RouteData.WaterDepth;
+      int xygridscale      = 2*(int)(Math.Floor(Math.Abs(waterdepth)/10));
       int xygridinterval   = xygridscale/5;
       localscene.MajorDiv = xygridscale;
       localscene.MinorDiv = xygridinterval;
-      double dist_11     = PipelayMaster.PipeModel.RouteData.WaterDepth;
-      double dist_12     = PipelayMaster.PipeModel.Path.Min(p => p.Z);
-      double dist_14     = PipelayMaster.PipeModel.Path.Max(p => p.Z);
-      double dist_15     = PipelayMaster.PipeModel.Path.Min(p => p.Y);
+      double minZ     = PipelayMaster.PipeModel.Path.Min(p => p.Z);
+      double maxZ     = PipelayMaster.PipeModel.Path.Max(p => p.Z);
+      double minY     = PipelayMaster.PipeModel.Path.Min(p => p.Y);
       double minX          = PipelayMaster.PipeModel.Path.Min(p => p.X);
       double maxX          = PipelayMaster.PipeModel.Path.Max(p => p.X);
-      double dist_1      = PipelayMaster.BargeModel.Length;
-      int temp23n        = floormod( Math.Min(minX, -dist_1), xygridscale );
-      int temp23p        = ceilingmod(maxX, xygridscale);
-      temp23n            = Math.Min(temp23n, -xygridscale);
-      double barheight   = Math.Max(Math.Abs(dist_14), Math.Abs(dist_12));
-      barheight          = Math.Max(barheight, 0.4*Math.Abs(dist_8));
-      double temp24n     =  -barheight;
+      double bargelength      = PipelayMaster.BargeModel.Length;
+      int scenexmin        = floormod( Math.Min(minX, -bargelength), xygridscale );
+      int scenexmax        = ceilingmod(maxX, xygridscale);
+      scenexmin            = Math.Min(scenexmin, -xygridscale);
+      double scenezmax   = Math.Max(Math.Abs(maxZ), Math.Abs(minZ));
+      scenezmax          = Math.Max(scenezmax, 0.4*Math.Abs(waterdepth));
+      double scenezmin     =  -scenezmax;
 
       //bathymetry limits
       int scenetop       = xygridscale;
-      int scenebottom    = (int)Math.Min(dist_15, -dist_11); 
+      int scenebottom    = (int)Math.Min(minY, -waterdepth); 
       int seabedbottom   = (int)PipelayMaster.PipeModel.SeabedPath.Min(p => p.Y);
       scenebottom        = Math.Min(scenebottom, seabedbottom);
       if (PipelayMaster.PipeModel.RouteData.CloudPointCount > 0)
       {
-        double tempbottom = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.Y);
-        double clampmin   = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.X);
-        double clampmax   = PipelayMaster.PipeModel.RouteData.CloudPoints.Max(p => p.X);
-        double clphmin    = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.Z);
-        double clphmax    = PipelayMaster.PipeModel.RouteData.CloudPoints.Max(p => p.Z);
-        temp23n           = (int)Math.Min((double)temp23n, clampmin);
-        temp23p           = (int)Math.Max((double)temp23p, clampmax);
-        barheight         = (int)Math.Max(barheight, Math.Max(clphmax, Math.Abs(clphmin)));
-        temp24n           = -barheight;
-        scenebottom       = (int)Math.Min((double)scenebottom, tempbottom);
+        double cloudbottom = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.Y);
+        double cloudxmin   = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.X);
+        double cloudxmax   = PipelayMaster.PipeModel.RouteData.CloudPoints.Max(p => p.X);
+        double cloudzmin    = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.Z);
+        double cloudzmax    = PipelayMaster.PipeModel.RouteData.CloudPoints.Max(p => p.Z);
+        scenexmin           = (int)Math.Min((double)scenexmin, cloudxmin);
+        scenexmax           = (int)Math.Max((double)scenexmax, cloudxmax);
+        scenezmax         = (int)Math.Max(scenezmax, Math.Max(cloudzmax, Math.Abs(cloudzmin)));
+        scenezmin           = -scenezmax;
+        scenebottom       = (int)Math.Min((double)scenebottom, cloudbottom);
       }
       double startx    = PipelayMaster.PipeModel.RouteData.Vertex2_x;
       double startz    = PipelayMaster.PipeModel.RouteData.Vertex2_z;
-      temp23n        = (int)Math.Min((double)temp23n, startx);
-      barheight      = (int)Math.Max(barheight, Math.Abs(startz));
-      temp24n        = -barheight;
+      scenexmin        = (int)Math.Min((double)scenexmin, startx);
+      scenezmax      = (int)Math.Max(scenezmax, Math.Abs(startz));
+      scenezmin        = -scenezmax;
       // Pads Z by one minor step and to at least 20% of the X span on each side, keeping Z
       // symmetric about zero.
-      temp24n        = Math.Min(temp24n - xygridinterval, -0.2*(temp23p - temp23n));
-      barheight      = Math.Max(barheight + xygridinterval, 0.2*(temp23p - temp23n));
-      barheight      = Math.Max(barheight, Math.Abs(temp24n));
-      temp24n        = -barheight;
+      scenezmin        = Math.Min(scenezmin - xygridinterval, -0.2*(scenexmax - scenexmin));
+      scenezmax      = Math.Max(scenezmax + xygridinterval, 0.2*(scenexmax - scenexmin));
+      scenezmax      = Math.Max(scenezmax, Math.Abs(scenezmin));
+      scenezmin        = -scenezmax;
       // Makes the X span an even number of grid units, using integer division. Example: XMin -80
       // and XMax 60 give 140/20 = 7, which is odd, so XMax becomes 80 and the span becomes 8
       // units.
-      if (((temp23p - temp23n)/xygridscale)%2.0 != 0.0)
-        temp23p  = temp23p + xygridscale;
+      if (((scenexmax - scenexmin)/xygridscale)%2.0 != 0.0)
+        scenexmax  = scenexmax + xygridscale;
       if (((scenetop - scenebottom)/xygridscale)%2.0 != 0.0)
         scenetop  = scenetop + xygridscale;
-      // The Z span is 2*barheight. Example: barheight 50 with scale 20 gives 100/20 = 5, which is
+      // The Z span is 2*scenezmax. Example: scenezmax 50 with scale 20 gives 100/20 = 5, which is
       // odd, so each side grows by 10, to 60, giving 6 units.
-      if (((barheight - temp24n)/xygridscale)%2.0 != 0.0)
+      if (((scenezmax - scenezmin)/xygridscale)%2.0 != 0.0)
       {
-        barheight  = barheight + 0.5*xygridscale;
-        temp24n    = temp24n - 0.5*xygridscale;
+        scenezmax  = scenezmax + 0.5*xygridscale;
+        scenezmin    = scenezmin - 0.5*xygridscale;
       }
       // Final snap to the grid. ceilingmod always moves up at least one step, so 60 with scale 20
       // becomes 80.
       scenebottom      = floormod(scenebottom, xygridscale);//need floor numbers at second-level mod
-      temp23n     = floormod(temp23n, xygridscale);
-      temp23p     = ceilingmod(temp23p, xygridscale);
-      barheight   = ceilingmod(barheight, xygridscale);
-      temp24n     = - barheight;
-      localscene.XMin  = temp23n;
-      localscene.XMax  = temp23p;
+      scenexmin     = floormod(scenexmin, xygridscale);
+      scenexmax     = ceilingmod(scenexmax, xygridscale);
+      scenezmax   = ceilingmod(scenezmax, xygridscale);
+      scenezmin     = - scenezmax;
+      localscene.XMin  = scenexmin;
+      localscene.XMax  = scenexmax;
       localscene.YMin  = scenebottom;
       localscene.YMax  = scenetop;
-      localscene.ZMin  = temp24n;
-      localscene.ZMax  = barheight;
-      double xmid         = 0.5*(temp23n + temp23p);
-      double zmid         = 0.5*(temp24n + barheight);
+      localscene.ZMin  = scenezmin;
+      localscene.ZMax  = scenezmax;
+      double xmid         = 0.5*(scenexmin + scenexmax);
+      double zmid         = 0.5*(scenezmin + scenezmax);
       double ymid         = 0.0;
       // The scene origin sits at the seabed depth under the centre of the box.
       mycppwrapobject.getmywaterdepth(ref xmid, ref zmid, ref ymid);
