@@ -847,7 +847,7 @@ namespace GARSALOR
       ModelNumber              = overview.ModelNumber;
       CaseNumber               = overview.CaseNumber;
       PipelayMaster.TotalTimeSteps = 0;
-      VerticalRecord temp = new VerticalRecord((object)overview);
+      VerticalRecord temp = new VerticalRecord(overview);
       temp.Title = SelectedRunRecord.Title;
       VerticalRecord = temp.Items;
       //for titles
@@ -888,7 +888,7 @@ namespace GARSALOR
       PipelayMaster.FirstOutputTime = overview.FirstOutPutTime;
       PipelayMaster.TotalTimeSteps  = overview.TotalTimeSteps;
       totaltimesteps         = overview.TotalTimeSteps;
-      VerticalRecord temp = new VerticalRecord((object)overview);
+      VerticalRecord temp = new VerticalRecord(overview);
       temp.Title = SelectedRunRecord.Title;
       VerticalRecord = temp.Items;
       //for titles
@@ -1667,12 +1667,12 @@ namespace GARSALOR
             double angle = 0.0;
             Vector3D axis;
             axis = new Vector3D();
-            Vector3D euler = new Vector3D((double)(tstingerbargerecord.PITCH),
-                                          (double)(tstingerbargerecord.ROLL),
-                                          (double)(tstingerbargerecord.YAW));
-            Vector3D translation = new Vector3D((double)(tstingerbargerecord.CC_X),
-                                                (double)(tstingerbargerecord.CC_Y),
-                                                (double)(tstingerbargerecord.CC_Z));
+            Vector3D euler = new Vector3D(tstingerbargerecord.PITCH,
+                                          tstingerbargerecord.ROLL,
+                                          tstingerbargerecord.YAW);
+            Vector3D translation = new Vector3D(tstingerbargerecord.CC_X,
+                                                tstingerbargerecord.CC_Y,
+                                                tstingerbargerecord.CC_Z);
 
             eulertorotation(ref euler, ref axis, ref angle);
             AxisAngleRotation3D barge_axis_rotation = new AxisAngleRotation3D(axis, angle);
@@ -1918,11 +1918,11 @@ namespace GARSALOR
       {
         mycppwrapobject.getrollerdatarecord(rollerrec, ref ix);
         int stingerseq         = rollerrec.STINGER_SEQUENCE;
-        Point3D localcoord     = new Point3D((double)(rollerrec.X_LOCAL), 
-                                             (double)(rollerrec.Y_LOCAL), 0.0);
-        Vector3D localaxis     = new Vector3D((double)(rollerrec.AXIS_X_VECTOR), 
-                                              (double)(rollerrec.AXIS_Y_VECTOR), 
-                                              (double)(rollerrec.AXIS_Z_VECTOR));
+        Point3D localcoord     = new Point3D(rollerrec.X_LOCAL, 
+                                             rollerrec.Y_LOCAL, 0.0);
+        Vector3D localaxis     = new Vector3D(rollerrec.AXIS_X_VECTOR, 
+                                              rollerrec.AXIS_Y_VECTOR, 
+                                              rollerrec.AXIS_Z_VECTOR);
         // A vector and its negation describe the same roller axis. Flipping keeps the Y component
         // non-negative so every axis is stored with one orientation.
         if (rollerrec.AXIS_Y_VECTOR < 0.0)
@@ -1997,9 +1997,9 @@ namespace GARSALOR
         mycppwrapobject.getrollerforcerecord(rollerrec, ref ix);
         if (rollerrec.TIME_STEP > 2.0*initialstatictimestep)
         {
-          Vector3D localforce = new Vector3D((double)(rollerrec.X_FORCE),
-                                             (double)(rollerrec.Y_FORCE),
-                                             (double)(rollerrec.Z_FORCE));
+          Vector3D localforce = new Vector3D(rollerrec.X_FORCE,
+                                             rollerrec.Y_FORCE,
+                                             rollerrec.Z_FORCE);
           PipelayMaster.RollerForces.Add(localforce);
         }
       }
@@ -2024,9 +2024,9 @@ namespace GARSALOR
         mycppwrapobject.getrollerforcerecord(rollerrec, ref ix);
         if (rollerrec.TIME_STEP >= PipelayMaster.FirstOutputTime)
         {
-          Vector3D localforce = new Vector3D((double)(rollerrec.X_FORCE),
-                                             (double)(rollerrec.Y_FORCE),
-                                             (double)(rollerrec.Z_FORCE));
+          Vector3D localforce = new Vector3D(rollerrec.X_FORCE,
+                                             rollerrec.Y_FORCE,
+                                             rollerrec.Z_FORCE);
           dynamicforces.Add(localforce);
           record++;
           if (record == numberofrollers)
@@ -2110,7 +2110,7 @@ namespace GARSALOR
       rollerseries.SeriesName          = "Roller Loads";
       for (int ix = 0; ix < numberofrollers+1; ix++)
       {
-        double x = (double)ix;
+        double x = ix;
         double y = forcearray[ix];
         rollerseries.LineSeries.Points.Add(new Point(x, y));
       }
@@ -2373,8 +2373,8 @@ namespace GARSALOR
       axialchartstyle.Xmax              = maxx;
       axialchartstyle.Ymin              = minv;
       axialchartstyle.Ymax              = maxv;
-      axialchartstyle.XTick             = (double)Math.Ceiling((double)((axialchartstyle.Xmax - axialchartstyle.Xmin)/10.0));
-      axialchartstyle.YTick             = (double)Math.Ceiling((double)((axialchartstyle.Ymax - axialchartstyle.Ymin)/5.0));
+      axialchartstyle.XTick             = Math.Ceiling((axialchartstyle.Xmax - axialchartstyle.Xmin)/10.0);
+      axialchartstyle.YTick             = Math.Ceiling((axialchartstyle.Ymax - axialchartstyle.Ymin)/5.0);
       axialchartstyle.GridlinePattern   = ChartStyleGridlines.GridlinePatternEnum.Dot;
       axialchartstyle.GridlineColor     = Brushes.Black;
       StaticAxialForceChartMaster.MyChartStyle   = axialchartstyle;
@@ -2446,8 +2446,8 @@ namespace GARSALOR
       chartstyle.Xmax              = maxx;
       chartstyle.Ymin              = minv;
       chartstyle.Ymax              = maxv;
-      chartstyle.XTick             = (double)Math.Ceiling((double)((chartstyle.Xmax - chartstyle.Xmin)/10.0));
-      chartstyle.YTick             = (double)Math.Ceiling((double)((chartstyle.Ymax - chartstyle.Ymin)/5.0));
+      chartstyle.XTick             = Math.Ceiling((chartstyle.Xmax - chartstyle.Xmin)/10.0);
+      chartstyle.YTick             = Math.Ceiling((chartstyle.Ymax - chartstyle.Ymin)/5.0);
       chartstyle.GridlinePattern   = ChartStyleGridlines.GridlinePatternEnum.Dot;
       chartstyle.GridlineColor     = Brushes.Black;
       StaticMomentChartMaster.MyChartStyle   = chartstyle;
@@ -2533,7 +2533,7 @@ namespace GARSALOR
         slopepoint.Z = geometryrec.DZ_COORDINATE;
         path.Add(pathpoint);
         slopes.Add(slopepoint);
-        elementlengths.Add((double)geometryrec.ELEMENT_LENGTH);
+        elementlengths.Add(geometryrec.ELEMENT_LENGTH);
         PipelayMaster.PipeModel.SpanLength = geometryrec.ELEMENT_LENGTH;
         double currentxpipe = pathpoint.X;
         double currentzpipe = pathpoint.Z;
@@ -2545,7 +2545,7 @@ namespace GARSALOR
           iq = npts;
         for (; iq <= npts; iq++)
         {
-          double localfactor = (double)(iq - 1)/(double)(npts-1);
+          double localfactor = (double)(iq - 1)/(npts-1);
           double currentx = xprev + localfactor*(currentxpipe - xprev);
           double currentz = zprev + localfactor*(currentzpipe - zprev);
           mycppwrapobject.getmywaterdepth(ref currentx, ref currentz, ref localWaterdepth);
@@ -2580,7 +2580,7 @@ namespace GARSALOR
         // exactly one per node.
         if (forcerec.TIME_STEP > 2.0*initialstatictimestep)
         { 
-          axialtexture.Add((double)tension);
+          axialtexture.Add(tension);
           momenttexture.Add(momentvector.Length);
           record++;
         }
@@ -2613,9 +2613,9 @@ namespace GARSALOR
       for (int ix = 0; ix < elementcount; ix++)
       {
         mycppwrapobject.getstaticstingerrotrecord(stingrec, ref ix);
-        Vector3D euler = new Vector3D((double)(stingrec.PITCH), 
-                                      (double)(stingrec.ROLL), 
-                                      (double)(stingrec.YAW));
+        Vector3D euler = new Vector3D(stingrec.PITCH, 
+                                      stingrec.ROLL, 
+                                      stingrec.YAW);
         double angle = 0.0;
         Vector3D finalaxis;
         finalaxis = new Vector3D();
@@ -2672,19 +2672,19 @@ namespace GARSALOR
       bargemodel.bargenumber  = bargerec.BARGE_NUMBER;
       bargemodel.rollerset    = bargerec.ROLLER_SET;
       bargemodel.RollerCount  = 0;//because only section 0 has rollers in J-Lay
-      bargemodel.GlobalCG     = new Point3D((double)(bargerec.CENTER__LX),
-                                            (double)(bargerec.CENTER__LY), 0.0);
+      bargemodel.GlobalCG     = new Point3D(bargerec.CENTER__LX,
+                                            bargerec.CENTER__LY, 0.0);
       bargemodel.Length       = bargerec.LENGTH;
       bargemodel.BargePitch   =  bargerec.PITCH;//angle of barge with respect to horizon
-      bargemodel.TensionerLocation =  new Point3D((double)(bargerec.TENSIONER_LOCATION), 
+      bargemodel.TensionerLocation =  new Point3D(bargerec.TENSIONER_LOCATION, 
                                                   0.0, 0.0);
       bargemodel.BargeSlope= 0.0;//never loaded yet
       bargemodel.TowerAngle=  bargerec.TOWER_ANGLE;
-      bargemodel.LocalHingeLocation = new Vector3D((double)(bargerec.LOCALHINGE__LX), 
-                                                   (double)(bargerec.LOCALHINGE__LY), 
+      bargemodel.LocalHingeLocation = new Vector3D(bargerec.LOCALHINGE__LX, 
+                                                   bargerec.LOCALHINGE__LY, 
                                                    0.0);
-      bargemodel.TowerHingeLocation = new Vector3D((double)(bargerec.TOWERHINGE__LX), 
-                                                   (double)(bargerec.TOWERHINGE__LY), 
+      bargemodel.TowerHingeLocation = new Vector3D(bargerec.TOWERHINGE__LX, 
+                                                   bargerec.TOWERHINGE__LY, 
                                                    0.0);
       double xb = 0.0;
       double yb = 0.0;
@@ -2793,12 +2793,12 @@ namespace GARSALOR
         mycppwrapobject.getstingerforcerecord(stingrec, ref ix);
         if (stingrec.TIME_STEP > 2.0*initialstatictimestep)
         {
-          Vector3D force = new Vector3D((double)(stingrec.X_FORCE),
-                                        (double)(stingrec.Y_FORCE),
-                                        (double)(stingrec.Z_FORCE));
-          Vector3D moment = new Vector3D((double)(stingrec.MX_MOMENT),
-                                         (double)(stingrec.MY_MOMENT),
-                                         (double)(stingrec.MZ_MOMENT));
+          Vector3D force = new Vector3D(stingrec.X_FORCE,
+                                        stingrec.Y_FORCE,
+                                        stingrec.Z_FORCE);
+          Vector3D moment = new Vector3D(stingrec.MX_MOMENT,
+                                         stingrec.MY_MOMENT,
+                                         stingrec.MZ_MOMENT);
           int sequenceno = stingrec.STINGER_SEQUENCE;
           if (sequenceno < 1 || sequenceno > elementcount)
           {
@@ -2826,12 +2826,12 @@ namespace GARSALOR
         List<Vector3D> seriesforces = new List<Vector3D>();
         List<Vector3D> seriesmoments = new List<Vector3D>();
         mycppwrapobject.getstingerforcerecord(stingrec, ref ix);
-        Vector3D force = new Vector3D((double)(stingrec.X_FORCE),
-                                      (double)(stingrec.Y_FORCE),
-                                      (double)(stingrec.Z_FORCE));
-        Vector3D moment = new Vector3D((double)(stingrec.MX_MOMENT),
-                                      (double)(stingrec.MY_MOMENT),
-                                       (double)(stingrec.MZ_MOMENT));
+        Vector3D force = new Vector3D(stingrec.X_FORCE,
+                                      stingrec.Y_FORCE,
+                                      stingrec.Z_FORCE);
+        Vector3D moment = new Vector3D(stingrec.MX_MOMENT,
+                                      stingrec.MY_MOMENT,
+                                       stingrec.MZ_MOMENT);
         int sequenceno = stingrec.STINGER_SEQUENCE;
         if (sequenceno < 1 || sequenceno > numberofstingersections)
         {
@@ -2906,8 +2906,8 @@ namespace GARSALOR
       overbandchartstyle.Xmax              = maxx;
       overbandchartstyle.Ymin              = minv;
       overbandchartstyle.Ymax              = maxv;
-      overbandchartstyle.XTick             = (double)Math.Ceiling((double)((overbandchartstyle.Xmax - overbandchartstyle.Xmin)/10.0));
-      overbandchartstyle.YTick             = (double)Math.Ceiling((double)((overbandchartstyle.Ymax - overbandchartstyle.Ymin)/5.0));
+      overbandchartstyle.XTick             = Math.Ceiling((overbandchartstyle.Xmax - overbandchartstyle.Xmin)/10.0);
+      overbandchartstyle.YTick             = Math.Ceiling((overbandchartstyle.Ymax - overbandchartstyle.Ymin)/5.0);
       overbandchartstyle.GridlinePattern   = ChartStyleGridlines.GridlinePatternEnum.Dot;
       overbandchartstyle.GridlineColor     = Brushes.Black;
       StaticOverbandMomentChartMaster.MyChartStyle   = overbandchartstyle;
@@ -2983,15 +2983,15 @@ namespace GARSALOR
         double cloudxmax   = PipelayMaster.PipeModel.RouteData.CloudPoints.Max(p => p.X);
         double cloudzmin    = PipelayMaster.PipeModel.RouteData.CloudPoints.Min(p => p.Z);
         double cloudzmax    = PipelayMaster.PipeModel.RouteData.CloudPoints.Max(p => p.Z);
-        scenexmin           = (int)Math.Min((double)scenexmin, cloudxmin);
-        scenexmax           = (int)Math.Max((double)scenexmax, cloudxmax);
+        scenexmin           = (int)Math.Min(scenexmin, cloudxmin);
+        scenexmax           = (int)Math.Max(scenexmax, cloudxmax);
         scenezmax         = (int)Math.Max(scenezmax, Math.Max(cloudzmax, Math.Abs(cloudzmin)));
         scenezmin           = -scenezmax;
-        scenebottom       = (int)Math.Min((double)scenebottom, cloudbottom);
+        scenebottom       = (int)Math.Min(scenebottom, cloudbottom);
       }
       double startx    = PipelayMaster.PipeModel.RouteData.Vertex2_x;
       double startz    = PipelayMaster.PipeModel.RouteData.Vertex2_z;
-      scenexmin        = (int)Math.Min((double)scenexmin, startx);
+      scenexmin        = (int)Math.Min(scenexmin, startx);
       scenezmax      = (int)Math.Max(scenezmax, Math.Abs(startz));
       scenezmin        = -scenezmax;
       // Pads Z by one minor step and to at least 20% of the X span on each side, keeping Z
@@ -3082,8 +3082,8 @@ namespace GARSALOR
       xychartstyle.Xmax              = maxx;
       xychartstyle.Ymin              = minv;
       xychartstyle.Ymax              = maxv;
-      xychartstyle.XTick             = (double)(Math.Ceiling((double)((xychartstyle.Xmax - xychartstyle.Xmin)/10.0)));
-      xychartstyle.YTick             = (double)(Math.Ceiling((double)((xychartstyle.Ymax - xychartstyle.Ymin)/5.0)));
+      xychartstyle.XTick             = Math.Ceiling((xychartstyle.Xmax - xychartstyle.Xmin)/10.0);
+      xychartstyle.YTick             = Math.Ceiling((xychartstyle.Ymax - xychartstyle.Ymin)/5.0);
       xychartstyle.GridlinePattern   = ChartStyleGridlines.GridlinePatternEnum.Dot;
       xychartstyle.GridlineColor     = Brushes.Black;
       StaticXYGeomChartMaster.MyChartStyle    = xychartstyle;
@@ -3160,8 +3160,8 @@ namespace GARSALOR
       xzchartstyle.Xmax              = maxx;
       xzchartstyle.Ymin              = minv;
       xzchartstyle.Ymax              = maxv;
-      xzchartstyle.XTick             = (double)(Math.Ceiling((double)((xzchartstyle.Xmax - xzchartstyle.Xmin)/10.0)));
-      xzchartstyle.YTick             = (double)(Math.Ceiling((double)((xzchartstyle.Ymax - xzchartstyle.Ymin)/5.0)));
+      xzchartstyle.XTick             = Math.Ceiling((xzchartstyle.Xmax - xzchartstyle.Xmin)/10.0);
+      xzchartstyle.YTick             = Math.Ceiling((xzchartstyle.Ymax - xzchartstyle.Ymin)/5.0);
       xzchartstyle.GridlinePattern   = ChartStyleGridlines.GridlinePatternEnum.Dot;
       xzchartstyle.GridlineColor     = Brushes.Black;
       StaticXZGeomChartMaster.MyChartStyle    = xzchartstyle;

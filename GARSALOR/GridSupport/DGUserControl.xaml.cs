@@ -16,7 +16,7 @@ namespace GARSALOR.GridSupport
             DependencyProperty.Register("UCSelectedIndex",
                                         typeof(int),
                                         typeof(DGUserControl),
-                                        new PropertyMetadata((int)0));
+                                        new PropertyMetadata(0));
 
 
         public static readonly DependencyProperty UCSelectedItemProperty =

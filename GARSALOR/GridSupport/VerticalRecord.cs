@@ -80,12 +80,12 @@ namespace GARSALOR.GridSupport
                 {
                     // Enum values are shown as their integer value.
                     intval = (int)info.GetValue(vrecord);
-                    ent.Value = (double)intval;
+                    ent.Value = intval;
                 }
                 if (info.PropertyType == typeof(Int32))
                 {
                     intval = (int)info.GetValue(vrecord);
-                    ent.Value = (double)intval;
+                    ent.Value = intval;
                 }
                 if (info.PropertyType == typeof(double))
                 {

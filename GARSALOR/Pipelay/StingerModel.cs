@@ -27,7 +27,7 @@ namespace GARSALOR.Pipelay
             get { return _numberofsections; }
             set
             {
-                _numberofsections = (int)value;
+                _numberofsections = value;
                 OnPropertyChanged("NumberOfSections");
             }
         }
@@ -36,7 +36,7 @@ namespace GARSALOR.Pipelay
             get { return _stingersetnumber; }
             set
             {
-                _stingersetnumber = (int)value;
+                _stingersetnumber = value;
                 OnPropertyChanged("StingerSetNumber");
             }
         }
@@ -97,7 +97,7 @@ namespace GARSALOR.Pipelay
             get { return _width; }
             set
             {
-                _width = (double)value;
+                _width = value;
                 OnPropertyChanged("Width");
             }
         }
@@ -106,7 +106,7 @@ namespace GARSALOR.Pipelay
             get { return _length; }
             set
             {
-                _length = (double)value;
+                _length = value;
                 OnPropertyChanged("Length");
             }
         }

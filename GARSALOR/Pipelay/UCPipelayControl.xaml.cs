@@ -267,7 +267,7 @@ namespace GARSALOR.Pipelay
             // Bathymetry is built only when cloud points exist. Otherwise updateframeplanes draws
             // a flat seabed rectangle in its place, and no earlier bathymetry is kept.
             SeabedBathymetryVisual = null;
-            if ((int)ucpm.RouteData.CloudPointCount > 0)
+            if (ucpm.RouteData.CloudPointCount > 0)
             {
                 SeabedBathymetryView.generatebatheymetry(ucpm);
                 SeabedBathymetryVisual = SeabedBathymetryView.updatebathemetryvisual(ucpm);
@@ -322,11 +322,11 @@ namespace GARSALOR.Pipelay
             {
                 Center = new Point3D(xmin, ymid, zmid),
                 Normal = new Vector3D(1.0, 0.0, 0.0),
-                Length = (double)(ymax - ymin),
-                Width = (double)(zmax - zmin),
+                Length = ymax - ymin,
+                Width = zmax - zmin,
                 LengthDirection = new Vector3D(0.0, 1.0, 0.0),
-                MinorDistance = (double)minordiv,
-                MajorDistance = (double)majordiv,
+                MinorDistance = minordiv,
+                MajorDistance = majordiv,
                 Thickness = 3,
                 Fill = Brushes.Blue,
              };
@@ -336,11 +336,11 @@ namespace GARSALOR.Pipelay
             {
                 Center = new Point3D(xmid, ymin, zmid),
                 Normal = new Vector3D(0.0, 1.0, 0.0),
-                Length = (double)(xmax - xmin),
-                Width = (double)(zmax - zmin),
+                Length = xmax - xmin,
+                Width = zmax - zmin,
                 LengthDirection = new Vector3D(1.0, 0.0, 0.0),
-                MinorDistance = (double)minordiv,
-                MajorDistance = (double)majordiv,
+                MinorDistance = minordiv,
+                MajorDistance = majordiv,
                 Thickness = 3,
                 Fill = Brushes.Blue,
             };
@@ -350,11 +350,11 @@ namespace GARSALOR.Pipelay
             {
                 Center = new Point3D(xmid, ymid, zmin),
                 Normal = new Vector3D(0.0, 0.0, 1.0),
-                Length = (double)(xmax - xmin),
-                Width = (double)(ymax - ymin),
+                Length = xmax - xmin,
+                Width = ymax - ymin,
                 LengthDirection = new Vector3D(1.0, 0.0, 0.0),
-                MinorDistance = (double)minordiv,
-                MajorDistance = (double)majordiv,
+                MinorDistance = minordiv,
+                MajorDistance = majordiv,
                 Thickness = 3,
                 Fill = Brushes.Blue,
             };
@@ -363,14 +363,14 @@ namespace GARSALOR.Pipelay
 
             RectangleVisual3D bottomframerectangle = new RectangleVisual3D
             {
-                Width = (double)(zmax - zmin),
-                Length = (double)(xmax - xmin),
+                Width = zmax - zmin,
+                Length = xmax - xmin,
                 Origin = (Point3D)ucpm.SceneBox.SceneOrigin,
                 Normal = seabednormal,
                 Material = MaterialHelper.CreateMaterial(Colors.DarkSlateGray, 0.5)
             };
             // Drawn only without bathymetry, so the two seabed surfaces never overlap.
-            if ((int)ucpm.RouteData.CloudPointCount <= 0)
+            if (ucpm.RouteData.CloudPointCount <= 0)
             {
                 visual.Children.Add(bottomframerectangle);
             }
@@ -378,8 +378,8 @@ namespace GARSALOR.Pipelay
             // The sea surface is the plane y = 0, spanning the box in X and Z.
             RectangleVisual3D waterframerectangle = new RectangleVisual3D
             {
-                Width = (double)(zmax - zmin),
-                Length = (double)(xmax - xmin),
+                Width = zmax - zmin,
+                Length = xmax - xmin,
                 Origin = new Point3D(xmid, 0, zmid),
                 Normal = new Vector3D(0, 1, 0),
                 Material = MaterialHelper.CreateMaterial(Colors.SeaGreen, 0.3)
