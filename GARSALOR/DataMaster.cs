@@ -358,7 +358,6 @@ namespace GARSALOR
       int bargemotionrecordcount = 0;
       int r_geomcount = 0;
       int modelno = 0;
-      int basecaseno = basecasenumber;
       // The command parameter must be a boxed int, or the cast throws.
       int selectedrunindex = (int)records;
 
@@ -767,13 +766,9 @@ namespace GARSALOR
       if (PipelayMaster.PipeModel.RouteData.RouteType != 2 && PipelayMaster.PipeModel.RouteData.RouteType != 3) return;
       double xminscene  = PipelayMaster.PipeModel.SceneBox.XMin;
       double xmaxscene  = PipelayMaster.PipeModel.SceneBox.XMax;
-      double zminscene  = PipelayMaster.PipeModel.SceneBox.ZMin;
-      double zmaxscene  = PipelayMaster.PipeModel.SceneBox.ZMax;
-      double vertex2x   = PipelayMaster.PipeModel.RouteData.Vertex2_x;
       double deltax     = (xmaxscene - xminscene)/30.0;
       double xmargin    = xminscene;
       double pipe_pt_t1 = 2.0*PipelayMaster.PipeModel.RouteData.RouteT1;
-      double wd         = PipelayMaster.PipeModel.RouteData.WaterDepth;
       if (pipe_pt_t1 <= 0)
       {
         String messageBoxText = "  Invalid route geometry: PT1 is none positive";
@@ -791,7 +786,6 @@ namespace GARSALOR
         boxcorner = new Point3D();
         Vector3D routenorm;
         routenorm = new Vector3D();
-        double local_t = pipe_pt_t1*(double)(ix)/30.0;
         mycppwrapobject.getroutepoint(ref xmargin, route_pt);
         if (PipelayMaster.PipeModel.RouteData.CloudPointCount > 0)
         {
@@ -834,7 +828,6 @@ namespace GARSALOR
       //call for data to c++ code
       int modelno = SelectedRunRecord.ModelNumber;
       int caseno = SelectedRunRecord.CaseNumber;
-      AnalysisMethod analmethod = SelectedRunRecord.AnalysisMethod;
       mycppwrapobject.getstaticrunsummaryrecord(wstaticrecord, ref modelno, ref caseno);
       overview.ModelNumber     = wstaticrecord.MODEL_NUMBER;
       overview.CaseNumber      = wstaticrecord.CASE_NUMBER;
@@ -1140,8 +1133,7 @@ namespace GARSALOR
       {
         for (int iy = 0; iy < columns; iy++)
         {
-          double valy = 0.0; 
-          valy        = PipelayMaster.UniformDynamicPipeModel[ix].Path[iy].Y - PipelayMaster.UniformDynamicPipeModel[0].Path[iy].Y; 
+          double valy = PipelayMaster.UniformDynamicPipeModel[ix].Path[iy].Y - PipelayMaster.UniformDynamicPipeModel[0].Path[iy].Y; 
           Point valx = DynamicPipeGeomSurfaceMaster.GetPointFromIndex(ix, iy);
 
           points[ix, iy] = new Point3D(valx.X, valx.Y, valy);
@@ -1272,8 +1264,6 @@ namespace GARSALOR
               pm.MomentTexture = MomentTexture;
               PipelayMaster.DynamicPipeModel.Add(pm);
               PipelayMaster.UniformDynamicPipeModel.Add(generateuniformpipemodel(pm));
-              int maxcount = PipelayMaster.DynamicPipeModel.IndexOf(PipelayMaster.DynamicPipeModel.Last());
-              int selectedcount = PipelayMaster.DynamicPipeModel.IndexOf(pm);
               pm = new PipeModel();
               path = new Point3DCollection();
               slopes = new Point3DCollection();;
@@ -2141,7 +2131,6 @@ namespace GARSALOR
     }//end of loadrollerinput
     public void addrollertimeseries()
     {
-      int seriesarraycount = PipelayMaster.RollerNumbers.Count;
       foreach (int series in DynamicRollerSeriesMaster.TimeSeriesNodeArray)
       {
         if (SelectedRollerNumber == series)
@@ -2273,8 +2262,6 @@ namespace GARSALOR
       int count = 0;
       int basecase = 0;
       pldynwrapclass.wRUN_SUMMARIES runsummaryrecord = new pldynwrapclass.wRUN_SUMMARIES();
-      //When run results are loaded, the run inventory is empty, and the record number is valid from previous run
-      int inventorycount = RunInventory.Count;
       mycppwrapobject.getruncountbasecase(ref count, ref basecase);
       basecasenumber = basecase;
       RunInventory.Clear();
@@ -2823,15 +2810,7 @@ namespace GARSALOR
       mycppwrapobject.getstingerforcecount(ref rmodelno, ref rcaseno, ref elementcount);
       for (int ix = 0; ix < elementcount; ix++)
       {
-        List<Vector3D> seriesforces = new List<Vector3D>();
-        List<Vector3D> seriesmoments = new List<Vector3D>();
         mycppwrapobject.getstingerforcerecord(stingrec, ref ix);
-        Vector3D force = new Vector3D(stingrec.X_FORCE,
-                                      stingrec.Y_FORCE,
-                                      stingrec.Z_FORCE);
-        Vector3D moment = new Vector3D(stingrec.MX_MOMENT,
-                                      stingrec.MY_MOMENT,
-                                       stingrec.MZ_MOMENT);
         int sequenceno = stingrec.STINGER_SEQUENCE;
         if (sequenceno < 1 || sequenceno > numberofstingersections)
         {

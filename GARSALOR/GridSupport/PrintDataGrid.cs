@@ -78,8 +78,7 @@ namespace GARSALOR.GridSupport
                 for (int i=0; i<mycollection.Count; i++)
                 {
                     object dataitem = mycollection[i];
-                    List<String> elementlist = new List<String>();
-                    elementlist = GetPropertiesValueOfClass(dataitem);
+                    List<String> elementlist = GetPropertiesValueOfClass(dataitem);
 
                     table.BorderBrush = Brushes.Gray;
                     table.BorderThickness = new Thickness(1, 1, 0, 0);

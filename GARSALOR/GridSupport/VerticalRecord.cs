@@ -62,7 +62,6 @@ namespace GARSALOR.GridSupport
             int intval = 0;
             String stringval;
             double dblval = 0.0;
-            bool isenum = false;
 
             // A null object gives a message and no rows.
             if (vrecord == null)

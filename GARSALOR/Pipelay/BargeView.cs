@@ -31,7 +31,7 @@ namespace GARSALOR.Pipelay
 
             if (mybm.RollerCount == 0)
             {
-                _ = MessageBox.Show("updatebargevisual: roller count zero");
+                MessageBox.Show("updatebargevisual: roller count zero");
                 return null;
             }
             // Roller coordinates and axis vectors are read by the same index up to RollerCount, so
@@ -39,7 +39,7 @@ namespace GARSALOR.Pipelay
             // the end.
             if (mybm.RollerCount != mybm.RollerCoordinates.Count)
             {
-                _ = MessageBox.Show("updatebargevisual: roller count mismatch");
+                MessageBox.Show("updatebargevisual: roller count mismatch");
                 Console.WriteLine("updatebargevisual: DataMaster = " + mybm.RollerCount);
                 Console.WriteLine("updatebargevisual:      count = " + mybm.RollerCoordinates.Count);
                 return null;

@@ -90,7 +90,6 @@ namespace GARSALOR.Pipelay
                     brush.EndPoint = new Point(0, 1);
                     break;
                 default:
-                    string.Concat("selectedynamicpipetexture: invalid brush = ", type.ToString());
                     return BrushHelper.CreateRainbowBrush(true);
             }
             brush.GradientStops.Add(new GradientStop(Colors.Red, 0.0));
@@ -128,7 +127,6 @@ namespace GARSALOR.Pipelay
                     brush.EndPoint = new Point(0, 1);
                     break;
                 default:
-                    string.Concat("selectedynamicpipetexture: invalid brush = ", type.ToString());
                     return BrushHelper.CreateRainbowBrush(true);
             }
 

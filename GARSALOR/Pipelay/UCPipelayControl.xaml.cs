@@ -313,7 +313,6 @@ namespace GARSALOR.Pipelay
             double ymax = maxY; 
             double ymid = minY + 0.5 * (maxY - minY);
             seabednormal = ucpm.RouteData.SeabedNormal;
-            double waterdepth = ucpm.RouteData.WaterDepth;
 
 
             // Three grid planes lie on the minimum X, Y and Z faces, forming the back walls of the
