@@ -11,10 +11,7 @@ namespace GARSALOR.GridSupport
     {
         private int _modelnumber;
         private int _casenumber;
-        /// <summary>
-        /// The field name is spelt differently from the property; headings use MomentNode.
-        /// </summary>
-        private int _momemntnode;
+        private int _momentnode;
         private int _rollernumber;
         private double _maximumtoptension;
         private double _tensiontime;
@@ -41,8 +38,8 @@ namespace GARSALOR.GridSupport
 
         public int MomentNode
         {
-            get { return _momemntnode; }
-            set { _momemntnode = value; }
+            get { return _momentnode; }
+            set { _momentnode = value; }
         }
 
         public int RollerNumber

@@ -11,7 +11,7 @@ namespace GARSALOR.GridSupport
         private int _modelnumber;
         private int _casenumber;
         private int _analysistype;
-        private int _momemntnode;
+        private int _momentnode;
         private int _rollernumber;
         private double _toptension;
         private double _maximummoment;
@@ -37,14 +37,10 @@ namespace GARSALOR.GridSupport
             set { _analysistype = value; }
         }
 
-        /// <summary>
-        /// The property name and the field name are spelt differently; grid headings use the
-        /// property name.
-        /// </summary>
         public int MomentNode
         {
-            get { return _momemntnode; }
-            set { _momemntnode = value; }
+            get { return _momentnode; }
+            set { _momentnode = value; }
         }
 
         public int RollerNumber

@@ -115,13 +115,13 @@ namespace GARSALOR.Pipelay
             // create the tensioner
             int Rdia = 10;
             // With Rdia 10 the tensioner box is 10 wide, 16.1 high and 20 long.
-            var Rlength = 1.61 * Rdia;
-            var Rwidth = 2 * Rdia;
+            var Rheight = 1.61 * Rdia;
+            var Rlength = 2 * Rdia;
             var tensionerVisual = new BoxVisual3D()
             {
                 Width = Rdia,
-                Height = Rlength,
-                Length = Rwidth
+                Height = Rheight,
+                Length = Rlength
             };
             tensionerVisual.Material = MaterialHelper.CreateMaterial(Colors.LightSlateGray, 0.5);
             tensionerVisual.TopFace = true;
@@ -146,7 +146,7 @@ namespace GARSALOR.Pipelay
             // centre, sits at TensionerLocation.
             Vector3D delta3D = new Vector3D
             {
-                X = mybm.TensionerLocation.X + mybm.localcg.X - Rwidth / 2.0,
+                X = mybm.TensionerLocation.X + mybm.localcg.X - Rlength / 2.0,
                 Y = mybm.TensionerLocation.Y + mybm.localcg.Y,
                 Z = mybm.TensionerLocation.Z + mybm.localcg.Z
             };
@@ -158,8 +158,8 @@ namespace GARSALOR.Pipelay
                 Diameter = Rdia / 2.0,
                 InnerDiameter = 0,
                 ThetaDiv = mybm.thetadiv,
-                Point1 = new Point3D(-Rwidth / 2.0, 0, 0),
-                Point2 = new Point3D(Rwidth / 2.0, 0, 0),
+                Point1 = new Point3D(-Rlength / 2.0, 0, 0),
+                Point2 = new Point3D(Rlength / 2.0, 0, 0),
             };
             tensionerCapstan.Material = MaterialHelper.CreateMaterial(Colors.Blue, 0.8);
 

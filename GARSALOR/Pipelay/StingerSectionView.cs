@@ -111,45 +111,44 @@ namespace GARSALOR.Pipelay
             double lengthbetween = (StingerSectionModel.lastrollerx - StingerSectionModel.tensionerx);
 
             double platelength = 4 * tensionerwidth;
-            double tensionerplatelength = lengthbetween + 1.5 * platelength;
-            double tensionercenterx = StingerSectionModel.lastrollerx - 0.5 * tensionerplatelength;
+            double rollerplatelength = lengthbetween + 1.5 * platelength;
+            double rollerplatecenterx = StingerSectionModel.lastrollerx - 0.5 * rollerplatelength;
             // The tensioner plate is centred half a plate length behind tensionerx, so its front
             // face sits at tensionerx.
-            double rollercenterx = StingerSectionModel.tensionerx - 0.5 * platelength;
+            double tensionerplatecenterx = StingerSectionModel.tensionerx - 0.5 * platelength;
 
             BoxVisual3D tensionerplate = new BoxVisual3D() { Width = tensionerwidth, Height = tensionerwidth, Length = platelength };
             tensionerplate.Material = MaterialHelper.CreateMaterial(Colors.Cyan, 0.45);
             tensionerplate.BackMaterial = MaterialHelper.CreateMaterial(Colors.Cyan, 0.45);
             tensionerplate.TopFace = true;
             tensionerplate.BottomFace = true;
-            tensionerplate.Center = new Point3D(rollercenterx, 0, 0);
+            tensionerplate.Center = new Point3D(tensionerplatecenterx, 0, 0);
 
             // Runs the full plate length along X at a third of the plate width, inside the
             // tensioner plate.
             PipeVisual3D tensioner = new PipeVisual3D
             {
                 Diameter = tensionerplate.Width/3, InnerDiameter = 0, ThetaDiv = ThetaDiv,
-                Point1 = new Point3D(rollercenterx +0.5*platelength , 0, 0),
-                Point2 = new Point3D(rollercenterx - 0.5 * platelength, 0, 0),
+                Point1 = new Point3D(tensionerplatecenterx +0.5*platelength , 0, 0),
+                Point2 = new Point3D(tensionerplatecenterx - 0.5 * platelength, 0, 0),
             };
             tensioner.Material = MaterialHelper.CreateMaterial(Colors.Blue, 0.75);
 
             stingersectionvisual.Children.Add(tensioner);
             stingersectionvisual.Children.Add(tensionerplate);
 
-            BoxVisual3D rollerplate = new BoxVisual3D() { Width = StingerSectionModel.Width, Height = StingerSectionModel.Width, Length = tensionerplatelength };
+            BoxVisual3D rollerplate = new BoxVisual3D() { Width = StingerSectionModel.Width, Height = StingerSectionModel.Width, Length = rollerplatelength };
             rollerplate.Material = new DiffuseMaterial(new SolidColorBrush(Colors.RosyBrown) { Opacity = 0.15 });
             rollerplate.BackMaterial = new DiffuseMaterial(new SolidColorBrush(Colors.RosyBrown) { Opacity = 0.05 });
             rollerplate.TopFace = true;
             rollerplate.BottomFace = true;
-            rollerplate.Center = new Point3D(tensionercenterx, 0, 0);
+            rollerplate.Center = new Point3D(rollerplatecenterx, 0, 0);
 
             stingersectionvisual.Children.Add(rollerplate);
 
-            // The two X ends of the support box; despite the names, the "pos" end is the lower X
-            // value.
-            double tensionerparameterspos = tensionercenterx - 0.5 * tensionerplatelength;
-            double tensionerparametersneg = tensionercenterx + 0.5 * tensionerplatelength;
+            // The two X ends of the support box.
+            double rollerplateminx = rollerplatecenterx - 0.5 * rollerplatelength;
+            double rollerplatemaxx = rollerplatecenterx + 0.5 * rollerplatelength;
 
             // Used as the half size in both Y and Z, since the box is square in cross-section with
             // side Width.
@@ -159,34 +158,34 @@ namespace GARSALOR.Pipelay
             //
             // Edge lines of the box (rollerplate)
             //
-            pc.Add(new Point3D(tensionerparameterspos, half_w, half_w));
+            pc.Add(new Point3D(rollerplateminx, half_w, half_w));
             // LinesVisual3D draws each pair of points as its own segment, so shared corners are
             // repeated: two rectangles of four edges at +Y and -Y, then four edges joining them.
-            pc.Add(new Point3D(tensionerparametersneg, half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparametersneg, half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplatemaxx, half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, half_w, half_w));
 
-            pc.Add(new Point3D(tensionerparameterspos, negative_half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, negative_half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, negative_half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, negative_half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparametersneg, negative_half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, negative_half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, negative_half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, negative_half_w, half_w));
+            pc.Add(new Point3D(rollerplateminx, negative_half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, negative_half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, negative_half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, negative_half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplatemaxx, negative_half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, negative_half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, negative_half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, negative_half_w, half_w));
 
-            pc.Add(new Point3D(tensionerparameterspos, half_w, half_w));
-            pc.Add(new Point3D(tensionerparameterspos, negative_half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, negative_half_w, half_w));
-            pc.Add(new Point3D(tensionerparametersneg, half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparametersneg, negative_half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, half_w, negative_half_w));
-            pc.Add(new Point3D(tensionerparameterspos, negative_half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, half_w, half_w));
+            pc.Add(new Point3D(rollerplateminx, negative_half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, negative_half_w, half_w));
+            pc.Add(new Point3D(rollerplatemaxx, half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplatemaxx, negative_half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, half_w, negative_half_w));
+            pc.Add(new Point3D(rollerplateminx, negative_half_w, negative_half_w));
 
             cables.Points = pc;
             stingersectionvisual.Children.Add(cables);
